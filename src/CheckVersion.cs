@@ -19,7 +19,7 @@ public class CheckVersion : MonoBehaviour
     string version = "1.1.0";
 
     string CurrentVersion = "1.1.2";
-    string portFront = "http://203.0.113.10:7012";
+    public string portFront = "http://203.0.113.10:7012";
     // Use this for initialization
     void Start()
     {

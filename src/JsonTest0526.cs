@@ -16,6 +16,7 @@ public class JsonTest0526 : MonoBehaviour
     private string strResult;
     private string macCode = "YOUR_MAC_CODE";
     public string url = "https://api.hiar.io/v1/account/signin";
+    public string portFront = "http://192.168.2.125:3333";
     private string m_info = string.Empty;
 
     public GameObject audioTe;
@@ -35,7 +36,7 @@ public class JsonTest0526 : MonoBehaviour
     IEnumerator IGet(int temp)
     {
 
-        WWW www = new WWW("http://192.168.2.125:3333/api/getStoryPushListByParams?status=" + temp);
+        WWW www = new WWW(portFront + "/api/getStoryPushListByParams?status=" + temp);
         yield return www;
         // 出错
         if (www.error != null)
@@ -129,7 +130,7 @@ public class JsonTest0526 : MonoBehaviour
         string data = "macCode=" + macCode+"&stId="+stId;
         byte[] bs = System.Text.Encoding.UTF8.GetBytes(data);
 
-        WWW www = new WWW("http://192.168.2.125:3333/api/staStoryDownload", bs, headers);
+        WWW www = new WWW(portFront + "/api/staStoryDownload", bs, headers);
 
         yield return www;
         // 出错
@@ -153,7 +154,7 @@ public class JsonTest0526 : MonoBehaviour
     /// </summary>
     IEnumerator GetgetStoryMacList(string macCode)
     {
-        WWW www = new WWW("http://192.168.2.125:3333/api/getStoryMacList?macCode="+macCode);
+        WWW www = new WWW(portFront + "/api/getStoryMacList?macCode="+macCode);
         yield return www;
         // 出错
         if (www.error != null)

@@ -143,6 +143,7 @@ public class PlayerMainControl_Z : MonoBehaviour {
       
         //查找找父物体GameObject
         substrateEffects = leaveCardTarget.GetChild(0).FindChild("SubstrateEffects").gameObject;
+        AudiosManage_Z.instance.FindButton(substrateEffects.transform);
         effects = leaveCardTarget.GetChild(0).FindChild("Effects").gameObject;
         Rett = leaveCardTarget.GetChild(0).FindChild("Rett/Robot_Rett").gameObject;
         Julie = leaveCardTarget.GetChild(0).FindChild("Julie/Robot_Julie").gameObject;

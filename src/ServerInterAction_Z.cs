@@ -28,7 +28,7 @@ public class ServerInterAction_Z : MonoBehaviour
 	private Transform faiResultIma;
 
     private string CDK;//从输入框拿到的CDK
-	private string portFront;//公共地址
+	public string portFront = "http://203.0.113.10:7012";//公共地址
 	private string debug;
 	private string content;
 
@@ -42,8 +42,6 @@ public class ServerInterAction_Z : MonoBehaviour
 			return;
 		}
 
-		portFront="http://203.0.113.10:7012";//正式环境
-	
 		inputCDKText=cdkPanel.transform.FindChild ("InputField").GetComponent<InputField> ();
 		sucResultIma = cdkPanel.transform.FindChild ("SucResultImage");
 		faiResultIma = cdkPanel.transform.FindChild ("FaiResultImage");

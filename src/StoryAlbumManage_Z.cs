@@ -12,7 +12,7 @@ using System.IO;
 public class StoryAlbumManage_Z : MonoBehaviour {
     public static StoryAlbumManage_Z instance;
     /// <summary> 服务器端口 </summary>
-    string portFront;
+    public string portFront = "http://203.0.113.10:7012";
     string debug;
     /// <summary> Post请求返回信息 </summary>
     string content;
@@ -64,7 +64,6 @@ public class StoryAlbumManage_Z : MonoBehaviour {
     List<GameObject> go = new List<GameObject>();
     void Awake()
     {
-        portFront = "http://203.0.113.10:7012";
         instance = this;
         oneStory = Resources.Load<GameObject>("Prefabs/OneStory");
         // The Content height set in the scene is the baseline. Each added row adds

@@ -1,0 +1,139 @@
+// Stand-in for Unity's UI and event system (UnityEngine.UI, UnityEngine.Events,
+// UnityEngine.EventSystems): graphics, buttons, fields, toggles, scroll views, and the UI raycast
+// that finds the graphics of screen-space canvases under a screen point.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine.Events;
+using UnityStub;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+    public delegate void UnityAction<T0>(T0 arg0);
+
+    public class UnityEvent
+    {
+        readonly List<UnityAction> listeners = new List<UnityAction>();
+        public void AddListener(UnityAction call) => listeners.Add(call);
+        public void RemoveListener(UnityAction call) => listeners.Remove(call);
+        public void RemoveAllListeners() => listeners.Clear();
+        public void Invoke() { foreach (var l in listeners.ToArray()) l(); }
+    }
+
+    public class UnityEvent<T0>
+    {
+        readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
+        public void AddListener(UnityAction<T0> call) => listeners.Add(call);
+        public void RemoveAllListeners() => listeners.Clear();
+        public void Invoke(T0 arg) { foreach (var l in listeners.ToArray()) l(arg); }
+    }
+}
+
+namespace UnityEngine
+{
+    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
+
+    public sealed class Canvas : Behaviour
+    {
+        public RenderMode renderMode = RenderMode.ScreenSpaceOverlay;
+    }
+}
+
+namespace UnityEngine.UI
+{
+    public class Graphic : Behaviour
+    {
+        public bool raycastTarget = true;
+        public RectTransform rectTransform => transform as RectTransform;
+    }
+
+    public class Text : Graphic
+    {
+        public string text;
+    }
+
+    public class Image : Graphic
+    {
+        public Sprite sprite;
+        public float fillAmount = 1;
+    }
+
+    public class Button : Behaviour
+    {
+        public class ButtonClickedEvent : UnityEvent { }
+        [NonSerialized] ButtonClickedEvent _onClick = new ButtonClickedEvent();
+        public ButtonClickedEvent onClick { get => _onClick; set => _onClick = value; }
+    }
+
+    public class InputField : Behaviour
+    {
+        public string text = "";
+    }
+
+    public class Toggle : Behaviour
+    {
+        public bool isOn;
+    }
+
+    public class ScrollRect : Behaviour
+    {
+        public class ScrollRectEvent : UnityEvent<Vector2> { }
+        public RectTransform content;
+        [NonSerialized] ScrollRectEvent _onValueChanged = new ScrollRectEvent();
+        public ScrollRectEvent onValueChanged { get => _onValueChanged; set => _onValueChanged = value; }
+
+        /// <summary>Moves the content by a drag of delta pixels and reports the change, as a scroll does.</summary>
+        public void Scroll(Vector2 delta)
+        {
+            content.localPosition += (Vector3)delta;
+            onValueChanged.Invoke(delta);
+        }
+    }
+}
+
+namespace UnityEngine.EventSystems
+{
+    public sealed class EventSystem : Behaviour
+    {
+        static EventSystem _current;
+        public static EventSystem current
+        {
+            get => _current != null && !_current.destroyed ? _current : (_current = Engine.All().Select(g => g.GetComponent<EventSystem>()).FirstOrDefault(e => e != null));
+            set => _current = value;
+        }
+
+        /// <summary>Every active raycast-target graphic of a screen-space canvas whose rectangle holds the point.</summary>
+        public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
+        {
+            foreach (var go in Engine.All())
+            {
+                if (!go.activeInHierarchy) continue;
+                var g = go.GetComponent<UI.Graphic>();
+                if (g == null || !g.enabled || !g.raycastTarget || g.rectTransform == null) continue;
+                var canvas = go.transform;
+                while (canvas != null && canvas.GetComponent<Canvas>() == null) canvas = canvas.parent;
+                if (canvas == null || canvas.GetComponent<Canvas>().renderMode != RenderMode.ScreenSpaceOverlay) continue;
+                var p = eventData.position - (Vector2)g.rectTransform.position;
+                if (g.rectTransform.rect.Contains(p)) raycastResults.Add(new RaycastResult { gameObject = go });
+            }
+        }
+    }
+
+    public class PointerEventData
+    {
+        public Vector2 position;
+        public PointerEventData(EventSystem eventSystem) { }
+    }
+
+    public struct RaycastResult
+    {
+        public GameObject gameObject;
+    }
+}
+
+namespace UnityEngine.Networking
+{
+    /// <summary>The namespace src/ names; no member of it is called.</summary>
+    public static class NetworkingNamespace { }
+}
