@@ -39,9 +39,16 @@ public static class Commands
     {
         var words = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0 || words[0].StartsWith("#")) return true;
+        // A path may hold spaces: it is the longest run of words after the command that names an object.
+        int next = 2;
         string Rest(int from) => string.Join(" ", words.Skip(from));
         GameObject Target()
         {
+            for (next = words.Length; next > 2; next--)
+            {
+                var found = Resolve(string.Join(" ", words.Skip(1).Take(next - 1)));
+                if (found != null) return found;
+            }
             var go = Resolve(words[1]);
             if (go == null) Engine.Print("no object " + words[1]);
             return go;
@@ -53,7 +60,8 @@ public static class Commands
                 Engine.Run(F(words[1]));
                 break;
             case "send":
-                Target()?.SendMessage(words[2], words.Length > 3 ? Rest(3) : null);
+                var receiver = Target();
+                receiver?.SendMessage(words[next], words.Length > next + 1 ? Rest(next + 1) : null);
                 Engine.Step();
                 break;
             case "click":
@@ -65,7 +73,7 @@ public static class Commands
                 break;
             case "type":
                 var field = Target()?.GetComponent<InputField>();
-                if (field != null) field.text = Rest(2);
+                if (field != null) field.text = Rest(next);
                 break;
             case "scan":
                 var card = Target();
