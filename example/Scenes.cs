@@ -203,8 +203,9 @@ public static class Scenes
         var ct = canvas.transform;
         var loadPanel = Ui("LoadPanel", ct, 0, 0, false);
         Ui("Image", Ui("Image", loadPanel.transform).transform).With<Image>();
-        var main = Ui("MainPanel", ct, 0, 0, false);
-        var album = Ui("StoryAlbumPanel", main.transform, 0, 0, false, 800, 1200);
+        // The album starts open, so its rows can be made (GetComponentInChildren sees active objects only).
+        var main = Ui("MainPanel", ct);
+        var album = Ui("StoryAlbumPanel", main.transform, 0, 0, true, 800, 1200);
         var sv = Ui("StorySV", album.transform, 0, 0, true, 800, 1000);
         var content = Ui("Content", Ui("Viewport", sv.transform, 0, 0, true, 800, 1000).transform, 0, 0, true, 800, 0);
         sv.Add<ScrollRect>(s => s.content = (RectTransform)content.transform);

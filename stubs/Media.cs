@@ -65,7 +65,8 @@ namespace UnityEngine
         public void Play()
         {
             if (_clip == null) return;
-            if (!seeked) _time = 0;
+            // Play on a paused source resumes it; otherwise it starts from 0 unless time was set.
+            if (!seeked && !paused) _time = 0;
             seeked = false; paused = false; playing = true;
         }
         public void Stop() { playing = paused = seeked = false; _time = 0; }
