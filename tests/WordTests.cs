@@ -1,0 +1,159 @@
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Word mode: the 32 animal models and their animation events.</summary>
+public class WordTests : SceneTest
+{
+    const string Dipan = "WordModel(Clone)/dipan/";
+
+    public WordTests()
+    {
+        StartServer();
+        Load("UI_Z");
+        typeof(AniFatherController).GetField("AniTimes", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
+        Do("send ModelProxy SelectRett true", "wait 1", "send ModelProxy WordBtn");
+    }
+
+    static int Shown()
+    {
+        int shown = 0;
+        for (int i = 1; i <= 32; i++)
+            if (Go(Dipan + "model" + i).activeSelf) { Assert.Equal(0, shown); shown = i; }
+        return shown;
+    }
+
+    static float Turn(string path, float seconds)
+    {
+        var t = Go(path).transform;
+        var before = t.localRotation;
+        Do("wait " + seconds);
+        return Quaternion.Angle(before, t.localRotation);
+    }
+
+    static AudioSource Source(int model) => Go(Dipan + "model" + model).transform.GetChild(0).GetComponent<AudioSource>();
+
+    [Fact]
+    public void ArrowsAndLibraryStepThroughTheModels()
+    {
+        Assert.Equal(1, Shown());
+        Assert.Equal(30f, Turn(Dipan + "model1/qingwa-turn", 0.5f), 1);
+        Do("send WordManager LeftClick true");
+        Assert.Equal(32, Shown());
+        Assert.True(WordModelControl.instance.isAniLoop);
+        Assert.Equal(30f, Turn(Dipan + "model32/turn", 0.5f), 1);
+        Do("send WordManager rightClick true");
+        Assert.Equal(1, Shown());
+        Do("send WordManager rightClick true");
+        Assert.Equal(2, Shown());
+
+        Do("send UIProxy OpenAlbum Word", "send WordManager Library 4");
+        Assert.False(Go("Canvas/WordPanel/StoryAlbumPanel").activeSelf);
+        Assert.Equal(5, Shown());
+        Do("send UIProxy OpenAlbum Word", "send WordManager CloseStoryAlbum");
+        Assert.False(Go("Canvas/WordPanel/StoryAlbumPanel").activeSelf);
+
+        Go(Dipan + "model5").SetActive(false);
+        Do("send WordManager rightClick true", "send WordManager LeftClick true");
+        Assert.Equal(0, Shown());
+    }
+
+    [Fact]
+    public void SharedClipTableAndCount()
+    {
+        Do("send " + Dipan + "model1/qingwa Aevent");
+        Assert.Equal("word0", Source(1).clip.name);
+        Assert.True(Source(1).isPlaying);
+        Do("send " + Dipan + "model1/qingwa Qingwaevent", "send " + Dipan + "model1/qingwa Qingwaevent");
+        Assert.Equal("word26", Source(1).clip.name);
+        Do("send " + Dipan + "model1/qingwa DaXiangevent", "wait 0.9");
+        Assert.Equal(1, Shown());
+        Do("wait 0.2");
+        Assert.Equal(2, Shown());
+
+        Do("send " + Dipan + "model2/daxiang Elephantevent");
+        Assert.Equal("word23", Source(1).clip.name);
+        Assert.Null(Source(2).clip);
+
+        Do("send WordManager rightClick true", "send WordManager LeftClick true");
+        for (int i = 0; i < 3; i++) Do("send " + Dipan + "model2/daxiang DaXiangevent");
+        Do("wait 1.5");
+        Assert.Equal(2, Shown());
+    }
+
+    [Fact]
+    public void DogPlaysItsClipsAndMovesOnAfterThreeBarks()
+    {
+        Do("send WordManager Library 2");
+        var dog = Dipan + "model3/gou";
+        string[] events = { "Devent", "Oevent", "Gevent", "Dogevent", "Gouevent" };
+        for (int i = 0; i < 5; i++)
+        {
+            Do("send " + dog + " " + events[i]);
+            Assert.Equal("dog" + i, Source(3).clip.name);
+        }
+        Assert.Equal(30f, Turn(Dipan + "model3/gou-wanshua1", 0.5f), 1);
+        Do("send " + dog + " Gouevent", "send " + dog + " Gouevent", "wait 1.9");
+        Assert.Equal(3, Shown());
+        Do("wait 0.2");
+        Assert.Equal(4, Shown());
+
+        Go(dog).GetComponent<Animator>().enabled = false;
+        Do("send WordManager Library 2");
+        Assert.True(Go(dog).GetComponent<Animator>().enabled);
+    }
+
+    [Fact]
+    public void FoxPlaysItsClipsAndMovesOnAfterThreeCalls()
+    {
+        Do("send WordManager Library 3");
+        var fox = Dipan + "model4/huli";
+        string[] events = { "Fevent", "Oevent", "Xevent", "Foxevent", "Hulievent" };
+        for (int i = 0; i < 5; i++)
+        {
+            Do("send " + fox + " " + events[i]);
+            Assert.Equal("fox" + i, Source(4).clip.name);
+        }
+        Assert.Equal(30f, Turn(Dipan + "model4/huli01", 0.5f), 1);
+        Do("send " + fox + " Hulievent", "send " + fox + " Hulievent", "wait 0.9");
+        Assert.Equal(4, Shown());
+        Do("wait 0.2");
+        Assert.Equal(5, Shown());
+    }
+
+    [Fact]
+    public void PandaWaitsForAPressThenPlaysItsClips()
+    {
+        Do("send WordManager Library 4");
+        var panda = Dipan + "model5/xiongmao";
+        var animator = Go(panda).GetComponent<Animator>();
+        Do("wait 0.1");
+        Assert.Equal(0f, animator.speed);
+        Do("wait 2");
+        Assert.Equal("panda6", Source(5).clip.name);
+        Do("tap 540 100");
+        Assert.Equal(1f, animator.speed);
+        string[] events = { "Pevent", "Aevent", "Nevent", "Devent" };
+        for (int i = 0; i < 4; i++)
+        {
+            Do("send " + panda + " " + events[i]);
+            Assert.Equal("panda" + i, Source(5).clip.name);
+        }
+        Do("send " + panda + " Pandaevent", "wait 0.4");
+        Assert.Equal("panda3", Source(5).clip.name);
+        Do("wait 0.2");
+        Assert.Equal("panda4", Source(5).clip.name);
+        Do("send " + panda + " Xiongmevent", "wait 1.1");
+        Assert.Equal("panda5", Source(5).clip.name);
+        Assert.Equal(30f, Turn(Dipan + "model5/xiongmao-daiji1", 0.5f), 1);
+        Do("send " + panda + " Xiongmevent", "send " + panda + " Xiongmevent", "wait 1.1");
+        Assert.Equal(5, Shown());
+        Do("wait 1.1");
+        Assert.Equal(6, Shown());
+
+        Do("send WordManager Library 4", "send " + panda + " GoBack", "wait 0.1");
+        Assert.Equal(0f, animator.speed);
+        Do("tap 540 100");
+        Assert.Equal(1f, animator.speed);
+    }
+}
