@@ -125,7 +125,7 @@ public static class Scenes
     }
 
     /// <summary>The story, word and song panels with what UIProxy.ChangeImageTran looks up.</summary>
-    static GameObject ModePanel(string name, Transform canvas)
+    static GameObject ModePanel(string name, Transform canvas, bool slidingAlbum = false)
     {
         var p = Ui(name, canvas, 0, 0, false);
         Button("BackBtn", p.transform, -480, 900);
@@ -136,7 +136,8 @@ public static class Scenes
         Button("RestorationBtn", p.transform, 480, -900);
         Button("PhotographBtn", p.transform, 360, -900);
         Button("ReScanBtn", p.transform, 240, -900);
-        Ui("StoryAlbumPanel", p.transform, 0, 0, false, 600, 800).With<DOTweenAnimation>(d => { d.endValueV3 = new Vector3(0, 0, 0); d.duration = 0.5f; });
+        var album = Ui("StoryAlbumPanel", p.transform, slidingAlbum ? 1080 : 0, 0, false, 600, 800);
+        if (slidingAlbum) album.Add<DOTweenAnimation>(d => { d.endValueV3 = Vector3.zero; d.duration = 0.5f; });
         return p;
     }
 
@@ -230,7 +231,7 @@ public static class Scenes
         Button("SecondSelected", rolePanel.transform, 200, 0, false);
         var effect = Ui("Effect", ct, 0, -500, false).With<Image>();
         var storyPanel = ModePanel("StoryPanel", ct);
-        var musicPanel = ModePanel("MusicPanel", ct);
+        var musicPanel = ModePanel("MusicPanel", ct, true);
         var wordPanel = ModePanel("WordPanel", ct);
         var songTitle = Ui("Text", Ui("Image", Ui("Image", musicPanel.transform, 0, 700).transform).transform, 600).With<Text>(t => t.raycastTarget = false).transform;
         Label("Text", songTitle);

@@ -1,5 +1,6 @@
 // Stand-in for DOTweenAnimation (DG.Tweening): a tween of its object's local position from where
-// it starts to endValueV3 over duration seconds, played forward or back.
+// it starts to endValueV3 over duration seconds, played forward or back. Like DOTween's own clock,
+// the tween's time runs whether or not its object is shown.
 using UnityEngine;
 
 namespace DG.Tweening
@@ -9,20 +10,24 @@ namespace DG.Tweening
         public Vector3 endValueV3;
         public float duration = 1;
         Vector3 start;
-        float progress;
+        float from;
         int direction;
+        float startTime;
 
         void Awake() { start = transform.localPosition; }
 
-        public void DOPlayForward() { direction = 1; }
-        public void DOPlayBackwards() { direction = -1; }
+        float Progress => Mathf.Clamp01(from + direction * (Time.time - startTime) / duration);
 
-        void Update()
+        public void DOPlayForward() { Play(1); }
+        public void DOPlayBackwards() { Play(-1); }
+
+        void Play(int dir)
         {
-            if (direction == 0) return;
-            progress = Mathf.Clamp01(progress + direction * Time.deltaTime / duration);
-            transform.localPosition = Vector3.Lerp(start, endValueV3, progress);
-            if (progress == 0 || progress == 1) direction = 0;
+            from = Progress;
+            direction = dir;
+            startTime = Time.time;
         }
+
+        void Update() { transform.localPosition = Vector3.Lerp(start, endValueV3, Progress); }
     }
 }
