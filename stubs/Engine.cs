@@ -164,7 +164,6 @@ namespace UnityStub
         internal static void Exception(MonoBehaviour mb, Exception e)
         {
             Print(e.GetType().Name + ": " + e.Message + " (in " + mb.GetType().Name + " on " + mb.name + ")");
-            if (Environment.GetEnvironmentVariable("STUB_TRACE") != null) Print(e.ToString());
         }
 
         internal static object Convert(object arg, Type t)

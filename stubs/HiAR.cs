@@ -46,13 +46,13 @@ public class RecoResult
 
 namespace hiscene
 {
-    /// <summary>Keeps the player's state and position (milliseconds), which runs while playing.</summary>
+    /// <summary>Plays when shown, and keeps its state and position (milliseconds), which runs while playing.</summary>
     public class VideoPlayerBehaviour : MonoBehaviour
     {
         public bool isPlaying;
         public int position;
 
-        public void Play() { isPlaying = true; }
+        void OnEnable() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
         public int getCurrentPosition() { return position; }
         public void seekTo(int ms) { position = ms; }

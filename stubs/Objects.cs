@@ -98,7 +98,7 @@ namespace UnityEngine
             {
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsNotSerialized || f.IsInitOnly) continue;
+                    if (f.GetCustomAttribute<NonSerializedAttribute>() != null || f.IsInitOnly) continue;
                     if (!stub && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
                     if (!Serializable(f.FieldType)) continue;
                     f.SetValue(dst, Remap(f.GetValue(src), map));
