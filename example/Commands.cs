@@ -85,7 +85,7 @@ public static class Commands
                 Touches(true, new[] { Touch(at, Vector2.zero, TouchPhase.Began) }, new[] { Touch(at, Vector2.zero, TouchPhase.Ended) });
                 break;
             case "drag":
-                var d = new Vector2(F(words[1]), 0);
+                var d = new Vector2(F(words[1]), words.Length > 2 ? F(words[2]) : 0);
                 var p = new Vector2(cx, cy);
                 Touches(false, new[] { Touch(p, Vector2.zero, TouchPhase.Began) }, new[] { Touch(p + d, d, TouchPhase.Moved) }, new[] { Touch(p + d, Vector2.zero, TouchPhase.Ended) });
                 break;

@@ -208,7 +208,7 @@ public static class Scenes
         var main = Ui("MainPanel", ct);
         var album = Ui("StoryAlbumPanel", main.transform, 0, 0, true, 800, 1200);
         var sv = Ui("StorySV", album.transform, 0, 0, true, 800, 1000);
-        var content = Ui("Content", Ui("Viewport", sv.transform, 0, 0, true, 800, 1000).transform, 0, 0, true, 800, 0);
+        var content = Ui("Content", Ui("Viewport", sv.transform, 0, 0, true, 800, 1000).transform, 0, 500, true, 800, 0).With<VerticalLayoutGroup>();
         sv.Add<ScrollRect>(s => s.content = (RectTransform)content.transform);
         var edit = Button("EditBtn", album.transform, -300, 550);
         var editText = Label("Text", edit.transform, "编辑");

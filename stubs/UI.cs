@@ -76,18 +76,39 @@ namespace UnityEngine.UI
         public bool isOn;
     }
 
+    /// <summary>A vertical list: a one-finger drag that starts over it moves its content up or down and reports the change.</summary>
     public class ScrollRect : Behaviour
     {
         public class ScrollRectEvent : UnityEvent<Vector2> { }
         public RectTransform content;
         [NonSerialized] ScrollRectEvent _onValueChanged = new ScrollRectEvent();
+        [NonSerialized] bool dragging;
         public ScrollRectEvent onValueChanged { get => _onValueChanged; set => _onValueChanged = value; }
 
-        /// <summary>Moves the content by a drag of delta pixels and reports the change, as a scroll does.</summary>
-        public void Scroll(Vector2 delta)
+        internal override void Tick(float dt)
         {
-            content.localPosition += (Vector3)delta;
-            onValueChanged.Invoke(delta);
+            if (Input.touchCount != 1) { dragging = false; return; }
+            var touch = Input.GetTouch(0);
+            var rt = (RectTransform)transform;
+            if (touch.phase == TouchPhase.Began) dragging = rt.rect.Contains(touch.position - (Vector2)rt.position);
+            if (!dragging || touch.phase != TouchPhase.Moved || touch.deltaPosition.y == 0) return;
+            content.localPosition += new Vector3(0, touch.deltaPosition.y, 0);
+            onValueChanged.Invoke(new Vector2(0, content.localPosition.y));
+        }
+    }
+
+    /// <summary>Stacks the children from the top down, each its own height.</summary>
+    public class VerticalLayoutGroup : Behaviour
+    {
+        internal override void Tick(float dt)
+        {
+            float y = 0;
+            foreach (Transform child in Enumerable.Range(0, transform.childCount).Select(transform.GetChild))
+            {
+                float h = child is RectTransform r ? r.sizeDelta.y : 0;
+                child.localPosition = new Vector3(0, y - h / 2, 0);
+                y -= h;
+            }
         }
     }
 }

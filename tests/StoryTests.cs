@@ -185,6 +185,10 @@ public class StoryTests : SceneTest
         System.IO.File.WriteAllBytes(File("langhegou"), new byte[] { 1 });
         Do("send ServerInterAction GetDeviceID", "wait 0.1");
         var album = StoryAlbumManage_Z.instance;
+        Do("drag 0 2000");
+        Assert.False(Go(Row(0)).activeSelf || Go(Row(1)).activeSelf);
+        Do("drag 0 -2000");
+        Assert.True(Go(Row(0)).activeSelf && Go(Row(1)).activeSelf);
         Do("send StoryAlbumManage EditorBtn");
         Assert.Equal("取消编辑", album.textEdit.text);
         Assert.True(Shown(Row(1) + "/Toggle") && Shown("Canvas/MainPanel/StoryAlbumPanel/DeleteBtn"));
