@@ -40,8 +40,6 @@ public class CloudRecoBehaiour : MonoBehaviour
 
 public class RecoResult
 {
-    public string Id;
-    public string KeyType;
 }
 
 namespace hiscene

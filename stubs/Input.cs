@@ -14,7 +14,6 @@ namespace UnityEngine
         public Vector2 position;
         public Vector2 deltaPosition;
         public TouchPhase phase;
-        public int fingerId;
     }
 
     public static class Input

@@ -31,9 +31,7 @@ namespace UnityEngine
         public static Vector3 up => new Vector3(0, 1, 0);
         public static Vector3 down => new Vector3(0, -1, 0);
         public static Vector3 right => new Vector3(1, 0, 0);
-        public static Vector3 left => new Vector3(-1, 0, 0);
         public static Vector3 forward => new Vector3(0, 0, 1);
-        public static Vector3 back => new Vector3(0, 0, -1);
         public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
         public Vector3 normalized { get { var m = magnitude; return m > 1e-5f ? this / m : zero; } }
         public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
@@ -164,38 +162,31 @@ namespace UnityEngine
         public const float Rad2Deg = 180f / PI;
         public const float Deg2Rad = PI / 180f;
         public static float Acos(float f) => (float)Math.Acos(f);
-        public static float Abs(float f) => Math.Abs(f);
         public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
         public static float Clamp01(float v) => Clamp(v, 0, 1);
-        public static float Max(float a, float b) => Math.Max(a, b);
-        public static float Min(float a, float b) => Math.Min(a, b);
     }
 
     public struct Ray
     {
         public Vector3 origin, direction;
         public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
-        public Vector3 GetPoint(float d) => origin + direction * d;
     }
 
     public static class Random
     {
         static readonly System.Random rng = new System.Random(7);
         public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
-        public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
     }
 
     public static class Time
     {
         public static float deltaTime => UnityStub.Engine.FrameTime;
         public static float time => (float)UnityStub.Engine.Now;
-        public static int frameCount => UnityStub.Engine.frame;
     }
 
     public static class Debug
     {
         public static void Log(object message) => UnityStub.Engine.Print(message == null ? "Null" : message.ToString());
         public static void LogError(object message) => UnityStub.Engine.Print("Error: " + message);
-        public static void LogWarning(object message) => UnityStub.Engine.Print("Warning: " + message);
     }
 }

@@ -36,7 +36,6 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object => (T)Clone(original, null, true);
         public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Clone(original, parent, worldPositionStays);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Clone(original, parent, false);
 
         static Object Clone(Object original, Transform parent, bool worldStays)
         {
@@ -69,7 +68,7 @@ namespace UnityEngine
             var go = new GameObject(src.name, src.transform is RectTransform, false);
             map[src] = go;
             map[src.transform] = go.transform;
-            go.tag = src.tag; go.layer = src.layer; go.active = src.active;
+            go.tag = src.tag; go.active = src.active;
             src.transform.CopyTo(go.transform);
             foreach (var c in src.components)
             {
@@ -140,9 +139,7 @@ namespace UnityEngine
         internal bool isAsset;
         public Transform transform { get; private set; }
         public string tag { get; set; } = "Untagged";
-        public int layer { get; set; }
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, new Type[0]) { }
         public GameObject(string name, params Type[] types) : this(name, types.Contains(typeof(RectTransform)), true)
         {
@@ -168,8 +165,6 @@ namespace UnityEngine
             active = value;
             Engine.Refresh(this);
         }
-
-        public bool CompareTag(string t) => tag == t;
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
         public Component AddComponent(Type t)
@@ -199,7 +194,6 @@ namespace UnityEngine
             return default;
         }
 
-        public void SendMessage(string methodName) => SendMessage(methodName, null);
         public void SendMessage(string methodName, object value)
         {
             bool any = false;
@@ -228,8 +222,7 @@ namespace UnityEngine
             return Engine.All().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
         }
 
-        public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
-        public static GameObject FindWithTag(string tag) => Engine.All().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
+        public static GameObject FindGameObjectWithTag(string tag) => Engine.All().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
         public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.All().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
     }
 
@@ -242,13 +235,7 @@ namespace UnityEngine
         public override string name { get => gameObject.name; set => gameObject.name = value; }
         public string tag { get => gameObject.tag; set => gameObject.tag = value; }
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public Component GetComponent(Type t) => gameObject.GetComponent(t);
         public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
-        public T GetComponentInChildren<T>(bool includeInactive) => gameObject.GetComponentInChildren<T>(includeInactive);
-        public T[] GetComponents<T>() => gameObject.GetComponents<T>();
-        public bool CompareTag(string t) => gameObject.tag == t;
-        public void SendMessage(string methodName) => gameObject.SendMessage(methodName, null);
-        public void SendMessage(string methodName, object value) => gameObject.SendMessage(methodName, value);
 
         /// <summary>An engine component becomes live or not with its object.</summary>
         internal virtual void SetLive(bool value) { live = value; }
@@ -264,7 +251,6 @@ namespace UnityEngine
             get => _enabled;
             set { if (_enabled == value) return; _enabled = value; if (gameObject != null) Engine.Sync(this); }
         }
-        public bool isActiveAndEnabled => enabled && gameObject.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -277,9 +263,7 @@ namespace UnityEngine
         {
             Engine.invokes.Add((this, methodName, Engine.Now + time));
         }
-        public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.owner == this);
         public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
-        public bool IsInvoking(string methodName) => Engine.invokes.Any(i => i.owner == this && i.method == methodName);
 
         public Coroutine StartCoroutine(IEnumerator routine) => Start(routine, null);
         public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
@@ -309,7 +293,6 @@ namespace UnityEngine
         {
             foreach (var c in Engine.coroutines) if (c.owner == this && c.methodName == methodName) c.done = true;
         }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
         public void StopAllCoroutines()
         {
             foreach (var c in Engine.coroutines) if (c.owner == this) c.done = true;
@@ -453,7 +436,6 @@ namespace UnityEngine
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
         public Vector3 forward => rotation * Vector3.forward;
         public Vector3 right => rotation * Vector3.right;
-        public Vector3 up => rotation * Vector3.up;
 
         public Vector3 TransformPoint(Vector3 p) => position + rotation * Vector3.Scale(lossyScale, p);
         public Vector3 InverseTransformPoint(Vector3 p)
@@ -480,7 +462,6 @@ namespace UnityEngine
         }
         public Transform FindChild(string path) => Find(path);
 
-        public void Rotate(Vector3 eulers) => Rotate(eulers, Space.Self);
         public void Rotate(Vector3 eulers, Space relativeTo)
         {
             var q = Quaternion.Euler(eulers);
@@ -515,7 +496,6 @@ namespace UnityEngine
         }
 
         public Rect rect => new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y);
-        public Vector2 anchoredPosition { get => localPosition; set => localPosition = new Vector3(value.x, value.y, localPosition.z); }
     }
 
     public struct Rect
