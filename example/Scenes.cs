@@ -60,6 +60,7 @@ public static class Scenes
     static GameObject With<T>(this GameObject go, Action<T> init = null) where T : Component { go.Add(init); return go; }
 
     static AudioClip Clip(string name, float seconds) => AudioClip.Create(name, (int)(seconds * 44100), 1, 44100, false);
+    static AudioClip[] Clips(string prefix, int count) => Enumerable.Range(0, count).Select(k => Clip(prefix + k, 2)).ToArray();
 
     static AudioSource Source(GameObject go, AudioClip clip = null, bool loop = false) => go.Add<AudioSource>(a => { a.clip = clip; a.playOnAwake = false; a.loop = loop; });
 
@@ -340,38 +341,40 @@ public static class Scenes
             var animal = Go("animal", model.transform);
             Source(animal);
             animal.Add<Animator>();
+            string turning;
             switch (i)
             {
                 case 1:
                     animal.name = "qingwa";
-                    animal.Add<AniFatherController>(a => a.dogaudioclips = Enumerable.Range(0, 79).Select(k => Clip("word" + k, 2)).ToList());
-                    Go("qingwa-turn", model.transform);
+                    animal.Add<AniFatherController>(a => a.dogaudioclips = Clips("word", 79).ToList());
+                    turning = "qingwa-turn";
                     break;
                 case 2:
                     animal.name = "daxiang";
                     animal.Add<ElephantController>(a => a.dogaudioclips = new List<AudioClip>());
-                    Go("daxiang-turn", model.transform);
+                    turning = "daxiang-turn";
                     break;
                 case 3:
                     animal.name = "gou";
-                    animal.Add<DogController>(d => d.dogaudioclip = Enumerable.Range(0, 5).Select(k => Clip("dog" + k, 2)).ToArray());
-                    Go("gou-wanshua1", model.transform);
+                    animal.Add<DogController>(d => d.dogaudioclip = Clips("dog", 5));
+                    turning = "gou-wanshua1";
                     break;
                 case 4:
                     animal.name = "huli";
-                    animal.Add<FoxController>(f => f.dogaudioclip = Enumerable.Range(0, 5).Select(k => Clip("fox" + k, 2)).ToArray());
-                    Go("huli01", model.transform);
+                    animal.Add<FoxController>(f => f.dogaudioclip = Clips("fox", 5));
+                    turning = "huli01";
                     break;
                 case 5:
                     animal.name = "xiongmao";
-                    animal.Add<pandaController>(p => p.dogaudioclip = Enumerable.Range(0, 7).Select(k => Clip("panda" + k, 2)).ToArray());
-                    Go("xiongmao-daiji1", model.transform);
+                    animal.Add<pandaController>(p => p.dogaudioclip = Clips("panda", 7));
+                    turning = "xiongmao-daiji1";
                     break;
                 default:
                     animal.Add<AniFatherController>(a => a.dogaudioclips = new List<AudioClip>());
-                    Go("turn", model.transform);
+                    turning = "turn";
                     break;
             }
+            Go(turning, model.transform);
         }
         return root;
     }

@@ -7,6 +7,17 @@ public class SongTests : SceneTest
 {
     const string Panel = "Canvas/MusicPanel/";
 
+    /// <summary>Back 3 s, to 0 within the first 3 s; forward 3 s only while more than 5 s remain.</summary>
+    static void Seeks(string player, AudioSource song)
+    {
+        foreach (var (at, button, after) in new[] { (10f, "MusicBack", 7f), (2f, "MusicBack", 0f), (song.clip.length - 5.1f, "MusicForward", song.clip.length - 2.1f), (song.clip.length - 4.5f, "MusicForward", song.clip.length - 4.5f) })
+        {
+            song.time = at;
+            Do("send " + player + " " + button);
+            Assert.Equal(after, song.time, 0.1);
+        }
+    }
+
     [Fact]
     public void ErgeModelControlPlaysTheSongLoopWithLyrics()
     {
@@ -54,18 +65,7 @@ public class SongTests : SceneTest
         Assert.True(song.isPlaying);
         Assert.Equal("play", C<Image>(Panel + "LRCText/ImagePause").sprite.name);
 
-        song.time = 10;
-        Do("send ErgeManager MusicBack");
-        Assert.Equal(7f, song.time, 1);
-        song.time = 2;
-        Do("send ErgeManager MusicBack");
-        Assert.True(song.time < 0.1f);
-        song.time = 80;
-        Do("send ErgeManager MusicForward");
-        Assert.Equal(83f, song.time, 1);
-        song.time = song.clip.length - 4.5f;
-        Do("send ErgeManager MusicForward");
-        Assert.Equal(song.clip.length - 4.5f, song.time, 1);
+        Seeks("ErgeManager", song);
 
         var back = Go(Panel + "LRCText/ImageBack").transform;
         Do("send ErgeManager ErgeControlAudioBtn", "wait 0.3");
@@ -130,18 +130,7 @@ public class SongTests : SceneTest
         Do("send ErgeMusic PauseErgeAudio");
         Assert.True(song.isPlaying);
         Assert.Equal("play", C<Image>("Canvas/Image1").sprite.name);
-        song.time = 7.5f;
-        Do("send ErgeMusic MusicBack");
-        Assert.Equal(4.5f, song.time, 1);
-        song.time = 2.4f;
-        Do("send ErgeMusic MusicBack");
-        Assert.True(song.time < 0.1f);
-        song.time = 18.9f;
-        Do("send ErgeMusic MusicForward");
-        Assert.Equal(21.9f, song.time, 1);
-        song.time = 21.5f;
-        Do("send ErgeMusic MusicForward");
-        Assert.Equal(21.5f, song.time, 1);
+        Seeks("ErgeMusic", song);
 
         var button = Go("Canvas/Image1").transform;
         Do("send ErgeMusic ErgeControlAudioBtn", "wait 0.3");

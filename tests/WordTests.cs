@@ -33,6 +33,16 @@ public class WordTests : SceneTest
 
     static AudioSource Source(int model) => Go(Dipan + "model" + model).transform.GetChild(0).GetComponent<AudioSource>();
 
+    /// <summary>Each event plays the animal's clip of the same index.</summary>
+    static void PlaysItsClips(int model, string animal, string clip, params string[] events)
+    {
+        for (int i = 0; i < events.Length; i++)
+        {
+            Do("send " + Dipan + "model" + model + "/" + animal + " " + events[i]);
+            Assert.Equal(clip + i, Source(model).clip.name);
+        }
+    }
+
     [Fact]
     public void ArrowsAndLibraryStepThroughTheModels()
     {
@@ -86,12 +96,7 @@ public class WordTests : SceneTest
     {
         Do("send WordManager Library 2");
         var dog = Dipan + "model3/gou";
-        string[] events = { "Devent", "Oevent", "Gevent", "Dogevent", "Gouevent" };
-        for (int i = 0; i < 5; i++)
-        {
-            Do("send " + dog + " " + events[i]);
-            Assert.Equal("dog" + i, Source(3).clip.name);
-        }
+        PlaysItsClips(3, "gou", "dog", "Devent", "Oevent", "Gevent", "Dogevent", "Gouevent");
         Assert.Equal(30f, Turn(Dipan + "model3/gou-wanshua1", 0.5f), 1);
         Do("send " + dog + " Gouevent", "send " + dog + " Gouevent", "wait 1.9");
         Assert.Equal(3, Shown());
@@ -108,12 +113,7 @@ public class WordTests : SceneTest
     {
         Do("send WordManager Library 3");
         var fox = Dipan + "model4/huli";
-        string[] events = { "Fevent", "Oevent", "Xevent", "Foxevent", "Hulievent" };
-        for (int i = 0; i < 5; i++)
-        {
-            Do("send " + fox + " " + events[i]);
-            Assert.Equal("fox" + i, Source(4).clip.name);
-        }
+        PlaysItsClips(4, "huli", "fox", "Fevent", "Oevent", "Xevent", "Foxevent", "Hulievent");
         Assert.Equal(30f, Turn(Dipan + "model4/huli01", 0.5f), 1);
         Do("send " + fox + " Hulievent", "send " + fox + " Hulievent", "wait 0.9");
         Assert.Equal(4, Shown());
@@ -133,12 +133,7 @@ public class WordTests : SceneTest
         Assert.Equal("panda6", Source(5).clip.name);
         Do("tap 540 100");
         Assert.Equal(1f, animator.speed);
-        string[] events = { "Pevent", "Aevent", "Nevent", "Devent" };
-        for (int i = 0; i < 4; i++)
-        {
-            Do("send " + panda + " " + events[i]);
-            Assert.Equal("panda" + i, Source(5).clip.name);
-        }
+        PlaysItsClips(5, "xiongmao", "panda", "Pevent", "Aevent", "Nevent", "Devent");
         Do("send " + panda + " Pandaevent", "wait 0.4");
         Assert.Equal("panda3", Source(5).clip.name);
         Do("wait 0.2");
