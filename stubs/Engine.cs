@@ -149,7 +149,7 @@ namespace UnityStub
         }
 
         /// <summary>Calls a script's method by name; an exception is printed with the script's name.</summary>
-        internal static object Call(MonoBehaviour mb, string name, object arg = null, bool needArg = false)
+        internal static object Call(MonoBehaviour mb, string name, object arg = null)
         {
             var m = Method(mb.GetType(), name);
             if (m == null) return null;

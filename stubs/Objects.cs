@@ -385,7 +385,6 @@ namespace UnityEngine
             set => SetParent(value, true);
         }
 
-        public void SetParent(Transform p) => SetParent(p, true);
         public void SetParent(Transform p, bool worldPositionStays)
         {
             var pos = position; var rot = rotation; var sc = lossyScale;
