@@ -1,3 +1,4 @@
+using System;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -32,6 +33,16 @@ public class WordTests : SceneTest
     }
 
     static AudioSource Source(int model) => Go(Dipan + "model" + model).transform.GetChild(0).GetComponent<AudioSource>();
+
+    /// <summary>Two more counted events (the clip checks sent the first) move to the next model after the delay.</summary>
+    static void ThirdCountMovesOn(int model, string animal, string countEvent, float delay)
+    {
+        var path = Dipan + "model" + model + "/" + animal;
+        Do("send " + path + " " + countEvent, "send " + path + " " + countEvent, FormattableString.Invariant($"wait {delay - 0.1f}"));
+        Assert.Equal(model, Shown());
+        Do("wait 0.2");
+        Assert.Equal(model + 1, Shown());
+    }
 
     /// <summary>Each event plays the animal's clip of the same index.</summary>
     static void PlaysItsClips(int model, string animal, string clip, params string[] events)
@@ -98,10 +109,7 @@ public class WordTests : SceneTest
         var dog = Dipan + "model3/gou";
         PlaysItsClips(3, "gou", "dog", "Devent", "Oevent", "Gevent", "Dogevent", "Gouevent");
         Assert.Equal(30f, Turn(Dipan + "model3/gou-wanshua1", 0.5f), 1);
-        Do("send " + dog + " Gouevent", "send " + dog + " Gouevent", "wait 1.9");
-        Assert.Equal(3, Shown());
-        Do("wait 0.2");
-        Assert.Equal(4, Shown());
+        ThirdCountMovesOn(3, "gou", "Gouevent", 2f);
 
         Go(dog).GetComponent<Animator>().enabled = false;
         Do("send WordManager Library 2");
@@ -112,13 +120,9 @@ public class WordTests : SceneTest
     public void FoxPlaysItsClipsAndMovesOnAfterThreeCalls()
     {
         Do("send WordManager Library 3");
-        var fox = Dipan + "model4/huli";
         PlaysItsClips(4, "huli", "fox", "Fevent", "Oevent", "Xevent", "Foxevent", "Hulievent");
         Assert.Equal(30f, Turn(Dipan + "model4/huli01", 0.5f), 1);
-        Do("send " + fox + " Hulievent", "send " + fox + " Hulievent", "wait 0.9");
-        Assert.Equal(4, Shown());
-        Do("wait 0.2");
-        Assert.Equal(5, Shown());
+        ThirdCountMovesOn(4, "huli", "Hulievent", 1f);
     }
 
     [Fact]
