@@ -61,14 +61,18 @@ public static class Commands
                 break;
             case "send":
                 var receiver = Target();
+                if (receiver != null && !receiver.activeInHierarchy) Engine.Print("not shown: " + words[1]);
                 receiver?.SendMessage(words[next], words.Length > next + 1 ? Rest(next + 1) : null);
                 Engine.Step();
                 break;
             case "click":
-                var button = Target()?.GetComponent<Button>();
-                if (button == null) Engine.Print("no button " + words[1]);
-                else if (!button.gameObject.activeInHierarchy) Engine.Print("not shown: " + words[1]);
-                else button.onClick.Invoke();
+                var pressed = Target();
+                var button = pressed?.GetComponent<Button>();
+                var toggle = pressed?.GetComponent<Toggle>();
+                if (button == null && toggle == null) Engine.Print("no button " + words[1]);
+                else if (!pressed.activeInHierarchy) Engine.Print("not shown: " + words[1]);
+                else if (button != null) Engine.Guard(button.onClick.Invoke);
+                else toggle.isOn = !toggle.isOn;
                 Engine.Step();
                 break;
             case "type":

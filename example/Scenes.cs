@@ -205,9 +205,9 @@ public static class Scenes
         var ct = canvas.transform;
         var loadPanel = Ui("LoadPanel", ct, 0, 0, false);
         Ui("Image", Ui("Image", loadPanel.transform).transform).With<Image>();
-        // The album starts open, so its rows can be made (GetComponentInChildren sees active objects only).
-        var main = Ui("MainPanel", ct);
-        var album = Ui("StoryAlbumPanel", main.transform, 0, 0, true, 800, 1200);
+        // The main panel is story mode's panel; it and its album start hidden.
+        var main = ModePanel("MainPanel", ct);
+        var album = main.transform.Find("StoryAlbumPanel");
         var sv = Ui("StorySV", album.transform, 0, 0, true, 800, 1000);
         var content = Ui("Content", Ui("Viewport", sv.transform, 0, 0, true, 800, 1000).transform, 0, 500, true, 800, 0).With<VerticalLayoutGroup>();
         sv.Add<ScrollRect>(s => s.content = (RectTransform)content.transform);
@@ -218,10 +218,6 @@ public static class Scenes
         var delete = Button("DeleteBtn", album.transform, 0, 550, false);
         var tips = Ui("TipsPanel", album.transform, 0, 0, false).With<Image>();
         Button("BackBtn", album.transform, 300, 550);
-        var menu = Ui("MenuBtn", main.transform, 480, 900);
-        Button("StoryLibraryBtn", menu.transform, 0, -120);
-        Button("CameraChangeBtn", menu.transform, 0, -240);
-        Button("RolesChangeBtn", menu.transform, 0, -360);
         var marquee = Label("MerryGoRound", main.transform, "", 300, 800);
         Label("Text", marquee.transform);
         var exit = Button("ExitBtn", ct, -480, 900);
@@ -231,7 +227,6 @@ public static class Scenes
         Button("FirstSelected", rolePanel.transform, -200, 0);
         Button("SecondSelected", rolePanel.transform, 200, 0, false);
         var effect = Ui("Effect", ct, 0, -500, false).With<Image>();
-        var storyPanel = ModePanel("StoryPanel", ct);
         var musicPanel = ModePanel("MusicPanel", ct, true);
         var wordPanel = ModePanel("WordPanel", ct);
         var songTitle = Ui("Text", Ui("Image", Ui("Image", musicPanel.transform, 0, 700).transform).transform, 600).With<Text>(t => t.raycastTarget = false).transform;
@@ -257,7 +252,8 @@ public static class Scenes
         Go("CheckVersion").Add<CheckVersion>(c => { c.versionPanel = versionPanel; c.portFront = Server; });
         Go("ServerInterAction").Add<ServerInterAction_Z>(s => { s.cdkPanel = cdk; s.cdkText = cdkText; s.portFront = Server; });
         var audios = Go("AudiosManage");
-        Source(audios, Clip("album_bgm", 90), true);
+        audios.tag = "Manage";
+        Source(audios);
         var slots = new[] { Go("Audio1", audios.transform), Go("Audio2", audios.transform), Go("Audio3", audios.transform) };
         foreach (var s in slots) Source(s);
         audios.Add<AudiosManage_Z>(a =>
@@ -273,20 +269,17 @@ public static class Scenes
             s.textSelect = selectText.GetComponent<Text>(); s.textEdit = editText.GetComponent<Text>();
             s.tipsPanel = tips; s.portFront = Server;
         });
-        var manage = Go("StoryAlbumLoadStory");
-        manage.tag = "Manage";
-        Source(manage);
-        manage.Add<StoryAlbumLoadStory_Z>();
+        Go("StoryAlbumLoadStory").Add<StoryAlbumLoadStory_Z>();
         Go("PlayerMainControl").Add<PlayerMainControl_Z>(p =>
         {
             p.directionLight = light.transform; p.leaveCardTarget = GameObject.Find("LeaveCardTarget").transform;
             p.modelCamera = cam.transform; p.target = target.transform; p.scanAni = scanAni;
-            p.canvasMain = canvas; p.mainPanel = main;
+            p.canvasMain = canvas; p.mainPanel = main; p.RobotAppear = true;
         });
         Go("UIProxy").Add<UIProxy>(u =>
         {
             u.scanAni = scanAni; u.effect = effect; u.canvas = canvas; u.rolePanel = rolePanel;
-            u.storyPanel = storyPanel; u.musicPanel = musicPanel; u.wordPanle = wordPanel;
+            u.storyPanel = main; u.musicPanel = musicPanel; u.wordPanle = wordPanel;
         });
         Source(Go("WordManager")).gameObject.Add<WordModelControl>();
         var erge = Go("ErgeManager");

@@ -9,7 +9,7 @@ public class AniFatherController : MonoBehaviour
 {
 
     /// <summary>
-    /// Static: this holds the AudioSource of whichever instance ran Start last, so every event
+    /// Static: this holds the AudioSource of whichever animal was shown last, so every event
     /// plays through that one source.
     /// </summary>
     private static AudioSource dogMiusc;
@@ -20,9 +20,12 @@ public class AniFatherController : MonoBehaviour
     /// second instance adds duplicates after the first set.
     /// </summary>
     public static List<AudioClip> dogaudioclip = new List<AudioClip>();
-    void Start()
+    void OnEnable()
     {
         dogMiusc = transform.GetComponent<AudioSource>();
+    }
+    void Start()
+    {
         for (int i = 0; i < dogaudioclips.Count; i++)
         {
             // go ends up holding the last clip of the last list appended.

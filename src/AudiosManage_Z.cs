@@ -372,7 +372,7 @@ public class AudiosManage_Z : MonoBehaviour {
     }
 
     /// <summary>
-    /// storyBtn5 keeps its listener, so it still calls PlayStoryAlbum after this.
+    /// Clears all five story buttons, so the next FindButton adds each listener once.
     /// </summary>
     public void RemoveButtonOnClick()          //关闭商店时，移除按钮绑定的函数，
     {
@@ -380,6 +380,7 @@ public class AudiosManage_Z : MonoBehaviour {
         storyBtn2.onClick.RemoveAllListeners();
         storyBtn3.onClick.RemoveAllListeners();
         storyBtn4.onClick.RemoveAllListeners();
+        storyBtn5.onClick.RemoveAllListeners();
     }
 
     public void AudioReSCan()          //场景切换时 重置按钮状态

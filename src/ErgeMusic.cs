@@ -675,6 +675,9 @@ public class ErgeMusic : MonoBehaviour {
         // Switching songs with RightClick or LeftClick during this wait stops this coroutine
         // before it assigns a clip.
         yield return new WaitForSeconds(3);
+        isPlaying1 = false;
+        isPlaying2 = false;
+        isPlaying3 = false;
         switch(param)
         {
             case 0:

@@ -93,16 +93,16 @@ public class JsonTest0526 : MonoBehaviour
             byte[] bytes = www.bytes;
             // Strips the file name so the folder exists before writing. Every download overwrites
             // the same file.
-            string path = Path.GetDirectoryName(Application.persistentDataPath + "MagicStory/Audios/xiangshu.mp3");
+            string path = Path.GetDirectoryName(Application.persistentDataPath + "/MagicStory/Audios/xiangshu.mp3");
             if (!Directory.Exists(path))
             {
                 Directory.CreateDirectory(path);
             }
-            File.WriteAllBytes(Application.persistentDataPath + "MagicStory/Audios/xiangshu.mp3", bytes);
-            print("保存地址"+Application.persistentDataPath + "MagicStory/Audios/xiangshu.mp3");
+            File.WriteAllBytes(Application.persistentDataPath + "/MagicStory/Audios/xiangshu.mp3", bytes);
+            print("保存地址"+Application.persistentDataPath + "/MagicStory/Audios/xiangshu.mp3");
 
             www.Dispose();
-            StartCoroutine(Playaud("file:///" + Application.persistentDataPath + "MagicStory/Audios/xiangshu.mp3"));
+            StartCoroutine(Playaud("file:///" + Application.persistentDataPath + "/MagicStory/Audios/xiangshu.mp3"));
             // The download report runs alongside playback, not after it.
             StartCoroutine(PostDeleteStoryMac(macCode, stID));
       }

@@ -229,14 +229,14 @@ public class StoryAlbumManage_Z : MonoBehaviour {
                 Destroy(go[i]);
                 // Only the local audio at persistentDataPath/MSAudios/<fileName>.mp3 is removed.
                 // The name-keyed dictionaries keep the entry until the list is fetched again.
-                file = new FileInfo(Application.persistentDataPath + "/MSAudios/" + nameFileName[go[i].GetComponentInChildren<Text>().text] + ".mp3");
+                file = new FileInfo(Application.persistentDataPath + "/MSAudios/" + nameFileName[go[i].GetComponentInChildren<Text>(true).text] + ".mp3");
                 if (file.Exists)
                 {
                     file.Delete();
                     file = null;
                 }
                 // Builds a comma-separated id list with a trailing comma, for example "3,7,".
-                stIds += nameID[go[i].GetComponentInChildren<Text>().text] + ",";
+                stIds += nameID[go[i].GetComponentInChildren<Text>(true).text] + ",";
                 contentHeight -= perContentHeight;
                 storySV.FindChild("Viewport/Content").GetComponent<RectTransform>().sizeDelta = new Vector2(0, contentHeight);
                 // Removing shifts later rows down one index, and i-- makes the loop visit the row
@@ -273,7 +273,7 @@ public class StoryAlbumManage_Z : MonoBehaviour {
         // The row is parented with worldPositionStays false, so it takes the Content's layout
         // space.
         GameObject temp = Instantiate(oneStory,storySV.FindChild("Viewport/Content"), false);
-        temp.transform.GetComponentInChildren<Text>().text = str;
+        temp.transform.GetComponentInChildren<Text>(true).text = str;
         go.Add(temp);
     }
 

@@ -102,7 +102,7 @@ public class WordModelControl : MonoBehaviour {
 
     /// <summary>
     /// Param must be in the range 0 to 31. Every other active model is hidden, so exactly one stays
-    /// shown. CheckedModel is not changed here.
+    /// shown. The chosen model's child 1 becomes the spinning one.
     /// </summary>
     public void Library(int param) {
         CloseStoryAlbum();
@@ -116,5 +116,6 @@ public class WordModelControl : MonoBehaviour {
         if (!modelObj[param].activeSelf) {
             modelObj[param].SetActive(true);
         }
+        CheckedModel = modelObj[param].transform.GetChild(1);
     }
 }

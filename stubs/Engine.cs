@@ -4,6 +4,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
@@ -164,6 +165,19 @@ namespace UnityStub
         internal static void Exception(MonoBehaviour mb, Exception e)
         {
             Print(e.GetType().Name + ": " + e.Message + " (in " + mb.GetType().Name + " on " + mb.name + ")");
+        }
+
+        /// <summary>Runs an event system callback (a press, a scroll); as Unity logs an exception there and goes on, it is printed with the script's name.</summary>
+        public static void Guard(Action callback)
+        {
+            try { callback(); }
+            catch (Exception e)
+            {
+                var script = new System.Diagnostics.StackTrace(e).GetFrames().Select(f => f.GetMethod()?.DeclaringType)
+                    .Select(t => { while (t?.DeclaringType != null) t = t.DeclaringType; return t; })
+                    .FirstOrDefault(t => typeof(MonoBehaviour).IsAssignableFrom(t));
+                Print(e.GetType().Name + ": " + e.Message + " (in " + (script?.Name ?? "an event listener") + ")");
+            }
         }
 
         internal static object Convert(object arg, Type t)

@@ -187,6 +187,7 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => UnityStub.Engine.Print(message == null ? "Null" : message.ToString());
+        public static void LogWarning(object message) => UnityStub.Engine.Print("Warning: " + message);
         public static void LogError(object message) => UnityStub.Engine.Print("Error: " + message);
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's audio, animation and web access (UnityEngine): AudioClip,
 // AudioSource (no sound device: time runs with the frames), Animator (triggers, weights, speed)
-// and WWW (real HTTP and file:/// reads, done when it returns so a run gives the same result each time).
+// and WWW (real HTTP and file:/// reads, done when it returns so a run gives the same result each time;
+// with no network reachable, a request fails as on a phone).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -64,6 +65,7 @@ namespace UnityEngine
 
         public void Play()
         {
+            if (!enabled || !gameObject.activeInHierarchy) { Debug.LogWarning("Can not play a disabled audio source"); return; }
             if (_clip == null) return;
             // Play on a paused source resumes it; otherwise it starts from 0 unless time was set.
             if (!seeked && !paused) _time = 0;
@@ -138,6 +140,7 @@ namespace UnityEngine
                     if (path.StartsWith("//")) path = path.Substring(1);
                     bytes = File.ReadAllBytes(path);
                 }
+                else if (Application.internetReachability == NetworkReachability.NotReachable) error = "Cannot resolve destination host";
                 else
                 {
                     var req = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, url);

@@ -194,8 +194,10 @@ namespace UnityEngine
             return default;
         }
 
+        /// <summary>As in Unity, no message reaches an inactive object.</summary>
         public void SendMessage(string methodName, object value)
         {
+            if (!activeInHierarchy) return;
             bool any = false;
             foreach (var c in components.ToArray())
                 if (c is MonoBehaviour mb && Engine.Method(mb.GetType(), methodName) != null)
@@ -235,7 +237,7 @@ namespace UnityEngine
         public override string name { get => gameObject.name; set => gameObject.name = value; }
         public string tag { get => gameObject.tag; set => gameObject.tag = value; }
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
+        public T GetComponentInChildren<T>(bool includeInactive = false) => gameObject.GetComponentInChildren<T>(includeInactive);
 
         /// <summary>An engine component becomes live or not with its object.</summary>
         internal virtual void SetLive(bool value) { live = value; }

@@ -91,7 +91,7 @@ namespace UnityEngine.UI
             if (touch.phase == TouchPhase.Began) dragging = rt.rect.Contains(touch.position - (Vector2)rt.position);
             if (!dragging || touch.phase != TouchPhase.Moved || touch.deltaPosition.y == 0) return;
             content.localPosition += new Vector3(0, touch.deltaPosition.y, 0);
-            onValueChanged.Invoke(new Vector2(0, content.localPosition.y));
+            Engine.Guard(() => onValueChanged.Invoke(new Vector2(0, content.localPosition.y)));
         }
     }
 

@@ -59,9 +59,11 @@ public class CardFlowTests : SceneTest
         Assert.False(Go(Rett).activeSelf);
         Assert.True(Go(Julie).activeSelf);
 
-        Go(Julie).transform.position = new Vector3(3, 0, 3);
-        Do("send PlayerMainControl Restoration false");
+        Do("tap " + ScreenOf(new Vector3(2, 0, -1)), "wait 0.5");
+        Assert.True(C<Animator>(Julie).IsTriggerSet("Move"));
+        Do("send PlayerMainControl Restoration false", "wait 1");
         Assert.Equal(Go("Target").transform.position, Go(Julie).transform.position);
+        Assert.False(C<Animator>(Julie).IsTriggerSet("Move"));
         Assert.Equal(Go("Target").transform.position, Go(Rett).transform.position);
 
         Do("send PlayerMainControl MenuBtn");

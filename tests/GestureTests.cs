@@ -26,7 +26,9 @@ public class GestureTests : SceneTest
     [Fact]
     public void TappingTheGroundWalksTheRobotThereAndUnlocksTheMoveCycle()
     {
-        Do("tap 1020 1740");
+        // The main panel's RestorationBtn lies over the ground: the button takes the tap.
+        Assert.True(Physics.Raycast(Camera.main.ScreenPointToRay(new Vector3(1020, 60, 0)), out var hit) && hit.transform.tag == "Plane");
+        Do("tap 1020 60");
         Assert.False(animator.IsTriggerSet("Move"));
 
         var start = rett.position;

@@ -54,8 +54,8 @@ public class ModeTests : SceneTest
         var wrapper = Wrapper("Rett");
         Assert.Null(wrapper.parent);
         Assert.True(wrapper.GetChild(0).Find("ColliderPlane").gameObject.activeSelf);
-        Assert.True(Shown("Canvas/StoryPanel"));
-        Assert.Equal(Enumerable.Range(0, 8).Select(i => "icon_blue_" + i), MenuSprites("StoryPanel"));
+        Assert.True(Shown("Canvas/MainPanel"));
+        Assert.Equal(Enumerable.Range(0, 8).Select(i => "icon_blue_" + i), MenuSprites("MainPanel"));
         Assert.False(Go("Canvas/ExitBtn").activeSelf);
         var substrate = Go("SubstrateEffects(Clone)").transform;
         Assert.Equal(Go("ARCamera/EffectsDipan").transform.position, substrate.position);
@@ -104,7 +104,7 @@ public class ModeTests : SceneTest
         Do("send ModelProxy GoBack story");
         Assert.False(C<AudioSource>("AudiosManage/Audio1").isPlaying);
         Assert.False(Go("SubstrateEffects(Clone)").activeSelf);
-        Assert.False(Go("Canvas/StoryPanel").activeSelf);
+        Assert.False(Go("Canvas/MainPanel").activeSelf);
         Assert.True(Go("Canvas/ExitBtn").activeSelf && Go("Canvas/RolePanel/SecondSelected").activeSelf);
         AssertParked("Rett");
         Do("click SubstrateEffects(Clone)/UI_Text_fx 1/ManaRegenerationEffect2/Canvas/Text");
@@ -152,9 +152,9 @@ public class ModeTests : SceneTest
         Do("send UIProxy PanleControl 9");
         Assert.False(Go("Canvas/HelpImage").activeSelf);
         Do("send UIProxy MenuBtn");
-        Assert.False(Go("Canvas/StoryPanel/MenuBtn/StoryLibraryBtn").activeSelf);
+        Assert.False(Go("Canvas/MainPanel/MenuBtn/StoryLibraryBtn").activeSelf);
         Do("send UIProxy MenuBtn");
-        Assert.True(Go("Canvas/StoryPanel/MenuBtn/StoryLibraryBtn").activeSelf);
+        Assert.True(Go("Canvas/MainPanel/MenuBtn/StoryLibraryBtn").activeSelf);
 
         var directions = new[] { "LEFT", "DOWN", "LEFT" };
         HiAREngine.instance.ResetCameraDirection(HiAREngine.DeviceDirection.UP);
@@ -165,9 +165,9 @@ public class ModeTests : SceneTest
         }
 
         Do("send UIProxy OpenAlbum Story");
-        Assert.True(Go("Canvas/StoryPanel/StoryAlbumPanel").activeSelf);
+        Assert.True(Go("Canvas/MainPanel/StoryAlbumPanel").activeSelf);
         Do("send UIProxy Close");
-        Assert.False(Go("Canvas/StoryPanel/StoryAlbumPanel").activeSelf);
+        Assert.False(Go("Canvas/MainPanel/StoryAlbumPanel").activeSelf);
 
         bool saved = false;
         ScreenshotManager.ScreenshotFinishedSaving += () => saved = true;

@@ -84,15 +84,10 @@ public class OtherSceneTests : SceneTest
         StartServer();
         Load("JsonTest");
         Do("wait 0.2");
-        var file = Data + "MagicStory/Audios/xiangshu.mp3";
-        try
-        {
-            Assert.True(File.Exists(file));
-            var audio = C<AudioSource>("AudioTe");
-            Assert.True(audio.isPlaying);
-            Assert.Equal(40f, audio.clip.length, 0);
-            Assert.True(Logged("GetgetStoryMacList{\"result\":[{\"stId\":6"));
-        }
-        finally { Directory.Delete(Data + "MagicStory", true); }
+        Assert.True(File.Exists(Path.Combine(Data, "MagicStory", "Audios", "xiangshu.mp3")));
+        var audio = C<AudioSource>("AudioTe");
+        Assert.True(audio.isPlaying);
+        Assert.Equal(40f, audio.clip.length, 0);
+        Assert.True(Logged("GetgetStoryMacList{\"result\":[{\"stId\":6"));
     }
 }

@@ -124,6 +124,10 @@ public class SongTests : SceneTest
 
         Do("send ErgeMusic PlayErgeAudio 7", "wait 3.1");
         Assert.Equal("song0", song.clip.name);
+        song.time = 15;
+        Do("wait 0.1");
+        Assert.Equal("I like peaches", C<Text>("Canvas/Text").text);
+        Assert.Equal("我喜欢桃子", C<Text>("Canvas/TranslateText").text);
         Do("send ErgeMusic PauseErgeAudio");
         Assert.False(song.isPlaying);
         Assert.Equal("pause", C<Image>("Canvas/Image1").sprite.name);

@@ -13,6 +13,7 @@ public class StoryTests : SceneTest
 {
     const string Content = "Canvas/MainPanel/StoryAlbumPanel/StorySV/Viewport/Content";
     const string Slots = "LeaveCardTarget/Card/SubstrateEffects/UI_Text_fx 1/ManaRegenerationEffect";
+    const string Discs = "LeaveCardTarget/Card/SubstrateEffects/UI_Text_fx 2/ManaRegenerationEffect";
     static readonly HttpClient http = new HttpClient();
 
     public StoryTests() { StartServer(); }
@@ -118,6 +119,7 @@ public class StoryTests : SceneTest
         StoryMode();
         var slot1 = C<AudioSource>("AudiosManage/Audio1");
         var music = C<AudioSource>("TestAudios/BGMAudios");
+        Assert.False(Go("Canvas/MainPanel/StoryAlbumPanel").activeSelf);
         Do("click " + Slots + "1/Canvas/Text", "wait 0.1");
         Assert.True(System.IO.File.Exists(File("teruixiasidezhanbushu")));
         Assert.True(slot1.isPlaying);
@@ -134,12 +136,6 @@ public class StoryTests : SceneTest
         Assert.Equal(0.07f, music.volume, 3);
         Do("click " + Slots + "1/Canvas/Text");
         Assert.True(slot1.isPlaying && slot1.time > 0.1f);
-
-        Do("send AudiosManage PlayStoryAlbum");
-        Assert.True(C<AudioSource>("AudiosManage").isPlaying);
-        Assert.False(slot1.isPlaying);
-        Do("send AudiosManage PlayStoryAlbum");
-        Assert.False(C<AudioSource>("AudiosManage").isPlaying);
 
         Do("click " + Slots + "3/Canvas/Text", "wait 0.1", "send AudiosManage PlayState");
         Assert.False(C<AudioSource>("AudiosManage/Audio3").isPlaying);
@@ -183,7 +179,8 @@ public class StoryTests : SceneTest
         var device = Holding(6, 7);
         Directory.CreateDirectory(Path.Combine(Data, "MSAudios"));
         System.IO.File.WriteAllBytes(File("langhegou"), new byte[] { 1 });
-        Do("send ServerInterAction GetDeviceID", "wait 0.1");
+        StoryMode();
+        Do("send PlayerMainControl StoryAlbum");
         var album = StoryAlbumManage_Z.instance;
         Do("drag 0 2000");
         Assert.False(Go(Row(0)).activeSelf || Go(Row(1)).activeSelf);
@@ -206,7 +203,8 @@ public class StoryTests : SceneTest
         Do("send StoryAlbumManage CancelDelect");
         Assert.False(Shown("Canvas/MainPanel/StoryAlbumPanel/TipsPanel"));
 
-        C<Toggle>(Row(1) + "/Toggle").isOn = true;
+        Do("click " + Row(1) + "/Toggle", "drag 0 2000");
+        Assert.False(Go(Row(1)).activeSelf);
         Do("send StoryAlbumManage DeleteBtn", "send StoryAlbumManage AffirmDelect", "wait 0.1");
         Assert.Equal(1, Go(Content).transform.childCount);
         Assert.Equal("忒瑞西阿斯的占卜术", C<Text>(Row(0) + "/Text").text);
@@ -221,24 +219,35 @@ public class StoryTests : SceneTest
     }
 
     [Fact]
-    public void PlayingAnAlbumStoryDownloadsItOnceAndPlaysIt()
+    public void AnAlbumStoryDownloadsOncePlaysAndItsDiscsPauseAndResumeIt()
     {
         Holding(8);
         StoryMode();
-        Do("send " + Row(0) + " PlayStory", "wait 0.1");
-        var manage = C<AudioSource>("StoryAlbumLoadStory");
+        Do("send PlayerMainControl StoryAlbum", "send " + Row(0) + " PlayStory", "wait 0.1");
+        var manage = C<AudioSource>("AudiosManage");
         Assert.True(System.IO.File.Exists(File("shehexietongju")));
         Assert.True(manage.isPlaying);
         Assert.Equal("shehexietongju", manage.clip.name);
         Assert.False(Shown("Canvas/MainPanel/StoryAlbumPanel"));
         Assert.True(Shown("LeaveCardTarget/Card/SubstrateEffects/UI_Text_fx 2"));
-        Assert.Equal("蛇和蟹同居", C<Text>("LeaveCardTarget/Card/SubstrateEffects/UI_Text_fx 2/ManaRegenerationEffect1/Canvas/Text").text);
+        Assert.Equal("蛇和蟹同居", C<Text>(Discs + "1/Canvas/Text").text);
         Assert.Equal(0f, C<AudioSource>("TestAudios/BGMAudios").volume);
 
+        Do("click " + Discs + "1/Canvas/Text");
+        Assert.False(manage.isPlaying);
+        Assert.Equal(0.07f, C<AudioSource>("TestAudios/BGMAudios").volume, 3);
+        Do("wait 0.5", "click " + Discs + "2/Canvas/Text");
+        Assert.True(manage.isPlaying && manage.time > 0.1f);
+        Do("click " + Slots + "1/Canvas/Text", "wait 0.1");
+        Assert.False(manage.isPlaying);
+
         Engine.Log.Clear();
-        Do("send PlayerMainControl StoryAlbum", "send " + Row(0) + " PlayStory", "wait 0.1");
+        Do("send PlayerMainControl ReScan", "scan ImageTarget", "click LeaveCardTarget/Card/Canvas/RolesPanel/Rette_go",
+            "send PlayerMainControl StoryAlbum", "send " + Row(0) + " PlayStory", "wait 0.1");
         Assert.True(manage.isPlaying);
         Assert.False(Logged("文件不存在"));
+        Do("click " + Discs + "2/Canvas/Text");
+        Assert.False(manage.isPlaying);
     }
 
     [Fact]

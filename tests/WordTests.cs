@@ -68,13 +68,14 @@ public class WordTests : SceneTest
         Do("send WordManager rightClick true");
         Assert.Equal(2, Shown());
 
-        Do("send UIProxy OpenAlbum Word", "send WordManager Library 4");
+        Do("send UIProxy OpenAlbum Word", "send WordManager Library 9");
         Assert.False(Go("Canvas/WordPanel/StoryAlbumPanel").activeSelf);
-        Assert.Equal(5, Shown());
+        Assert.Equal(10, Shown());
+        Assert.Equal(30f, Turn(Dipan + "model10/turn", 0.5f), 1);
         Do("send UIProxy OpenAlbum Word", "send WordManager CloseStoryAlbum");
         Assert.False(Go("Canvas/WordPanel/StoryAlbumPanel").activeSelf);
 
-        Go(Dipan + "model5").SetActive(false);
+        Go(Dipan + "model10").SetActive(false);
         Do("send WordManager rightClick true", "send WordManager LeftClick true");
         Assert.Equal(0, Shown());
     }
@@ -93,10 +94,14 @@ public class WordTests : SceneTest
         Assert.Equal(2, Shown());
 
         Do("send " + Dipan + "model2/daxiang Elephantevent");
-        Assert.Equal("word23", Source(1).clip.name);
-        Assert.Null(Source(2).clip);
+        Assert.Equal("word23", Source(2).clip.name);
+        Assert.True(Source(2).isPlaying);
 
-        Do("send WordManager rightClick true", "send WordManager LeftClick true");
+        Do("send WordManager LeftClick true", "send " + Dipan + "model1/qingwa Frogevent");
+        Assert.Equal("word25", Source(1).clip.name);
+        Assert.True(Source(1).isPlaying);
+        Do("send WordManager rightClick true");
+
         for (int i = 0; i < 3; i++) Do("send " + Dipan + "model2/daxiang DaXiangevent");
         Do("wait 1.5");
         Assert.Equal(2, Shown());
@@ -108,7 +113,7 @@ public class WordTests : SceneTest
         Do("send WordManager Library 2");
         var dog = Dipan + "model3/gou";
         PlaysItsClips(3, "gou", "dog", "Devent", "Oevent", "Gevent", "Dogevent", "Gouevent");
-        Assert.Equal(30f, Turn(Dipan + "model3/gou-wanshua1", 0.5f), 1);
+        Assert.Equal(60f, Turn(Dipan + "model3/gou-wanshua1", 0.5f), 1);
         ThirdCountMovesOn(3, "gou", "Gouevent", 2f);
 
         Go(dog).GetComponent<Animator>().enabled = false;
@@ -121,7 +126,7 @@ public class WordTests : SceneTest
     {
         Do("send WordManager Library 3");
         PlaysItsClips(4, "huli", "fox", "Fevent", "Oevent", "Xevent", "Foxevent", "Hulievent");
-        Assert.Equal(30f, Turn(Dipan + "model4/huli01", 0.5f), 1);
+        Assert.Equal(60f, Turn(Dipan + "model4/huli01", 0.5f), 1);
         ThirdCountMovesOn(4, "huli", "Hulievent", 1f);
     }
 
@@ -144,7 +149,7 @@ public class WordTests : SceneTest
         Assert.Equal("panda4", Source(5).clip.name);
         Do("send " + panda + " Xiongmevent", "wait 1.1");
         Assert.Equal("panda5", Source(5).clip.name);
-        Assert.Equal(30f, Turn(Dipan + "model5/xiongmao-daiji1", 0.5f), 1);
+        Assert.Equal(60f, Turn(Dipan + "model5/xiongmao-daiji1", 0.5f), 1);
         Do("send " + panda + " Xiongmevent", "send " + panda + " Xiongmevent", "wait 1.1");
         Assert.Equal(5, Shown());
         Do("wait 1.1");
