@@ -269,8 +269,8 @@ public class AudiosManage_Z : MonoBehaviour {
         {
             print("delete");
             Audio_files[2].Delete();
-            // After this Audio_files[2] is null, so a later PlayAudio1(2) would fail on Exists.
-            Audio_files[2] = null;
+            // Refreshed, so a later PlayAudio1(2) sees the file gone and downloads it again.
+            Audio_files[2].Refresh();
         }
     }
 

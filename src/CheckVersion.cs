@@ -55,7 +55,7 @@ public class CheckVersion : MonoBehaviour
 
         JsonData CheckMac = JsonMapper.ToObject(QueryNewVersion);
        
-        JsonData Checkresult = CheckMac["result"];
+        JsonData Checkresult = CheckMac.ContainsKey("result") ? CheckMac["result"] : null;
 
 
         if (Checkresult==null)

@@ -478,7 +478,7 @@ public class ErgeMusic : MonoBehaviour {
             if (ergeAudioSources.time < 64.88f && ergeAudioSources.time > 61.17f)
             {
                 textContent.text = "Talking about the welcome day";
-                translateTextContent.text = "oh，难道你不想离开pyonder";
+                translateTextContent.text = "谈论着迎新日";
             }
             if (ergeAudioSources.time < 69.24f && ergeAudioSources.time > 64.88f)
             {
@@ -619,6 +619,8 @@ public class ErgeMusic : MonoBehaviour {
         // zero.
         ergeAudioSources.time = 0.00f;
         ergeAudioSources.Play();
+        isPlaying = false;
+        Image1.GetComponent<Image>().sprite = spritePlay;
     }
 
     /// <summary>
@@ -632,6 +634,8 @@ public class ErgeMusic : MonoBehaviour {
         translateTextContent.text = null;
         ergeAudioSources.time = 0.00f;
         ergeAudioSources.Play();
+        isPlaying = false;
+        Image1.GetComponent<Image>().sprite = spritePlay;
     }
 
     /// <summary>
@@ -645,6 +649,8 @@ public class ErgeMusic : MonoBehaviour {
         translateTextContent.text = null;
         ergeAudioSources.time = 0.00f;
         ergeAudioSources.Play();
+        isPlaying = false;
+        Image1.GetComponent<Image>().sprite = spritePlay;
     }
 
     //清除文字

@@ -30,7 +30,7 @@ public class JsonTest0526 : MonoBehaviour
     #region get的用法
     void IGetDate()
     {
-        StartCoroutine("IGet");
+        StartCoroutine("IGet", 0);
     }
 
     IEnumerator IGet(int temp)
@@ -44,6 +44,7 @@ public class JsonTest0526 : MonoBehaviour
             m_info = www.error;
             yield return null;
             print("PUSH+error" + www.error);
+            yield break;
         }
 
         m_info = www.text;
@@ -162,6 +163,7 @@ public class JsonTest0526 : MonoBehaviour
             m_info = www.error;
             yield return null;
             print("StoryList+error" + www.error);
+            yield break;
         }
 
         string listInfo=www.text;
@@ -191,7 +193,7 @@ public class JsonTest0526 : MonoBehaviour
         headers.Add("token", "application/x-www-form-urlencoded");
         string data = "macCode=" + macCode + "&stIds=" + stIds;
         byte[] bs = System.Text.Encoding.UTF8.GetBytes(data);
-        WWW www = new WWW("https://api.hiar.io/v1/account/signin", bs);
+        WWW www = new WWW(strUrl, bs, headers);
 
         yield return www;
         string m_info=string.Empty;
@@ -200,6 +202,7 @@ public class JsonTest0526 : MonoBehaviour
         {
             m_info = www.error;
             yield return null;
+            yield break;
         }
 
         m_info=www.text;
@@ -221,6 +224,7 @@ public class JsonTest0526 : MonoBehaviour
         {
             strResult = www.error;
             yield return null;
+            yield break;
         }
         strResult = www.text;
         Debug.Log(strResult);
@@ -248,10 +252,11 @@ public class JsonTest0526 : MonoBehaviour
             strResult = www.error;
             yield return null;
             print(strResult);
+            yield break;
         }
         strResult = www.text;
         print(strResult);
-        Items items = JsonUtility.FromJson<Items>(strResult);
+        Items items = JsonMapper.ToObject<Items>(strResult);
         Debug.Log(items);
     }
 

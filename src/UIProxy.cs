@@ -233,6 +233,10 @@ public class UIProxy : MonoBehaviour {
     void ScreenShotCallBack()
     {
     }
+    void OnDestroy()
+    {
+        ScreenshotManager.ScreenshotFinishedSaving -= ScreenShotCallBack;
+    }
     /// <summary>
     /// 重新扫描
     /// </summary>

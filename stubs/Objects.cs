@@ -274,6 +274,8 @@ namespace UnityEngine
             var m = Engine.Method(GetType(), methodName);
             if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
             var ps = m.GetParameters();
+            // As in Unity, a null value is no argument, which a method with a parameter can't take.
+            if (value == null && ps.Length > 0) { Debug.LogError("Failed to call function " + methodName + " of class " + GetType().Name + ": it requires 1 parameter"); return null; }
             var routine = (IEnumerator)m.Invoke(this, ps.Length == 0 ? null : new[] { Engine.Convert(value, ps[0].ParameterType) });
             return Start(routine, methodName);
         }

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's platform services (UnityEngine): Application, PlayerPrefs,
-// Resources, SceneManager, SystemInfo, JsonUtility and the Android bridge (AndroidJavaClass), whose
-// one class here is the phone's host app stand-in. No device, renderer or host app runs here.
+// Resources, SceneManager, SystemInfo and the Android bridge (AndroidJavaClass), whose one class
+// here is the phone's host app stand-in. No device, renderer or host app runs here.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -137,11 +137,6 @@ namespace UnityEngine
     public static class SystemInfo
     {
         public static string deviceUniqueIdentifier => AndroidJavaClass.DeviceId();
-    }
-
-    public static class JsonUtility
-    {
-        public static T FromJson<T>(string json) => System.Text.Json.JsonSerializer.Deserialize<T>(json, new System.Text.Json.JsonSerializerOptions { IncludeFields = true });
     }
 
     /// <summary>

@@ -89,5 +89,17 @@ public class OtherSceneTests : SceneTest
         Assert.True(audio.isPlaying);
         Assert.Equal(40f, audio.clip.length, 0);
         Assert.True(Logged("GetgetStoryMacList{\"result\":[{\"stId\":6"));
+
+        Load("JsonTest", "http://127.0.0.1:1");
+        Do("wait 0.2");
+        Assert.True(Logged("PUSH+error"));
+        Assert.False(Logged("Exception"));
+
+        Load("JsonTest");
+        for (int i = 0; i < 60 && !Logged("保存地址"); i++) Do("wait 0.017");
+        C<JsonTest0526>("JsonTest").portFront = "http://127.0.0.1:1";
+        Do("wait 0.2");
+        Assert.True(Logged("StoryList+error"));
+        Assert.False(Logged("Exception"));
     }
 }

@@ -139,8 +139,6 @@ public class StoryTests : SceneTest
 
         Do("click " + Slots + "3/Canvas/Text", "wait 0.1", "send AudiosManage PlayState");
         Assert.False(C<AudioSource>("AudiosManage/Audio3").isPlaying);
-        Do("send AudiosManage DeleTeStory");
-        Assert.False(System.IO.File.Exists(File("shehexietongju")));
 
         Go("LeaveCardTarget/Card/SubstrateEffects/UI_Text_fx 2").SetActive(true);
         Do("click " + Slots + "1/Canvas/Text", "send AudiosManage AudioReSCan");
@@ -157,6 +155,12 @@ public class StoryTests : SceneTest
         Do("scan ImageTarget", "click LeaveCardTarget/Card/Canvas/RolesPanel/Rette_go", "click " + Slots + "1/Canvas/Text", "wait 0.1");
         Assert.True(C<AudioSource>("AudiosManage/Audio1").isPlaying);
         Assert.False(Logged("DownAudio"));
+
+        Do("send AudiosManage DeleTeStory");
+        Assert.False(System.IO.File.Exists(File("shehexietongju")));
+        Do("click " + Slots + "3/Canvas/Text", "wait 0.1");
+        Assert.True(C<AudioSource>("AudiosManage/Audio3").isPlaying);
+        Assert.True(System.IO.File.Exists(File("shehexietongju")));
     }
 
     [Fact]
