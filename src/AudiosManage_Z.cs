@@ -282,12 +282,12 @@ public class AudiosManage_Z : MonoBehaviour {
         StartPlayAudios(tempNum);
     }
 
-    IEnumerator DownAudio(string temp)        //下载音频
+    IEnumerator DownAudio(string url)        //下载音频
     {
 
         // Copies the slot index because tempNum may change while the download is in progress.
         int tempVariable = tempNum;               //临时存储故事序号
-        WWW www = new WWW(temp);
+        WWW www = new WWW(url);
         print("after  start One DownAudio xiecheng" + tempVariable);
         while (!www.isDone)
         {
@@ -304,13 +304,13 @@ public class AudiosManage_Z : MonoBehaviour {
         // On error nothing is saved and playback does not start; the wait panel stays open.
         if (www.isDone && www.error == null)
         {
-            byte[] Audio_Files = www.bytes;
+            byte[] bytes = www.bytes;
             string directory = Path.GetDirectoryName(Url_Save[tempVariable]);
             if (!Directory.Exists(directory))
             {
                 Directory.CreateDirectory(directory);
             }
-            File.WriteAllBytes(Url_Save[tempVariable], Audio_Files);
+            File.WriteAllBytes(Url_Save[tempVariable], bytes);
 
             // Refreshes every FileInfo so Exists now reports the new file and the next click plays
             // from disk.
@@ -330,11 +330,11 @@ public class AudiosManage_Z : MonoBehaviour {
 
     }
 
-    IEnumerator PlayAudio(string temp)             //播放本地音频
+    IEnumerator PlayAudio(string path)             //播放本地音频
     {
         // Copies the slot index for the same reason as in DownAudio.
         int tempVariable2 = tempNum;
-        WWW www = new WWW(temp);
+        WWW www = new WWW(path);
         while (!www.isDone)
         {
             loadStoryImage.GetComponent<Image>().fillAmount = www.progress;

@@ -11,7 +11,7 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public class ErgeMusic : MonoBehaviour {
 
-    public static ErgeMusic instances;
+    public static ErgeMusic instance;
 
     /// <summary>
     /// 儿歌音频
@@ -133,7 +133,7 @@ public class ErgeMusic : MonoBehaviour {
     private void Awake()
     {
         // The static reference points at whichever instance ran Awake last.
-        instances = this;
+        instance = this;
         // The song source is this object's own AudioSource, kept apart from BGM so the two can be
         // paused separately.
         ergeAudioSources = transform.GetComponent<AudioSource>();

@@ -28,10 +28,10 @@ public class HuMenAniControl : MonoBehaviour
     /// 1 to 3 picks the model. Any other value shows none but still hides the scan prompt and shows
     /// the reset button.
     /// </summary>
-    public void ShowAnimalModel(int temp)
+    public void ShowAnimalModel(int model)
     {
         //按键消失
-        switch (temp)
+        switch (model)
         {
             case 1:
                 liebao.SetActive(true);

@@ -33,10 +33,10 @@ public class JsonTest0526 : MonoBehaviour
         StartCoroutine("IGet", 0);
     }
 
-    IEnumerator IGet(int temp)
+    IEnumerator IGet(int status)
     {
 
-        WWW www = new WWW(portFront + "/api/getStoryPushListByParams?status=" + temp);
+        WWW www = new WWW(portFront + "/api/getStoryPushListByParams?status=" + status);
         yield return www;
         // 出错
         if (www.error != null)
@@ -56,21 +56,21 @@ public class JsonTest0526 : MonoBehaviour
         Debug.Log(result[0]["stName"]);
         Debug.Log(result[0]["stId"]);
         Debug.Log(result[0]["stPlayUrl"]);
-        string aaa = result[0]["stPlayUrl"].ToString();
+        string playUrl = result[0]["stPlayUrl"].ToString();
         // The LitJson int cast needs stId as a JSON integer; a quoted number throws
         // InvalidCastException.
-        int srID = (int)result[0]["stId"];
+        int stId = (int)result[0]["stId"];
 
         Debug.Log("tuisong" + result[0]["stDownloadUrl"]);
-        string ddd = result[0]["stDownloadUrl"].ToString();
-        StartCoroutine(DownAudio(aaa,srID));
+        string downloadUrl = result[0]["stDownloadUrl"].ToString();
+        StartCoroutine(DownAudio(playUrl,stId));
 
 
     }
 
-    IEnumerator DownAudio(string temp,int stID)
+    IEnumerator DownAudio(string playUrl,int stID)
     {
-        WWW www = new WWW(temp);
+        WWW www = new WWW(playUrl);
         print("Audio");
         if (!www.isDone)
         {
@@ -174,11 +174,11 @@ public class JsonTest0526 : MonoBehaviour
         Debug.Log(result[0]["stName"]);
         Debug.Log(result[0]["stId"]);
         Debug.Log(result[0]["stPlayUrl"]);
-        string aaa = result[0]["stPlayUrl"].ToString();
-        int srID = (int)result[0]["stId"];
+        string playUrl = result[0]["stPlayUrl"].ToString();
+        int stId = (int)result[0]["stId"];
 
         Debug.Log("List" + result[0]["stDownloadUrl"]);
-        string ddd = result[0]["stDownloadUrl"].ToString();
+        string downloadUrl = result[0]["stDownloadUrl"].ToString();
     }
 
 
@@ -293,9 +293,9 @@ public class JsonTest0526 : MonoBehaviour
 
     void Fun()
     {
-        string mm = "{'heros':[{'name':'超人','power':80},{'name':'蝙蝠侠','power':90}]}";
-        print(mm);
-        JsonData herosJd = JsonMapper.ToObject(mm);
+        string json = "{'heros':[{'name':'超人','power':80},{'name':'蝙蝠侠','power':90}]}";
+        print(json);
+        JsonData herosJd = JsonMapper.ToObject(json);
         print(1);
         JsonData heros = herosJd["heros"];
         Debug.Log(heros[1]["name"]);

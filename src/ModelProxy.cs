@@ -37,7 +37,7 @@ public class ModelProxy: MonoBehaviour
     GameObject wordModel;
     GameObject ErgeModel;
 
-    GameObject temp;                        //暂存gameobject
+    GameObject selectedRobot;                        //暂存gameobject
 
     public bool RobotAppear;                //机器人出现动作  暂时不用
 
@@ -88,21 +88,21 @@ public class ModelProxy: MonoBehaviour
     {
         
 
-        // true picks Rett. temp keeps the wrapper for the mode buttons, so SelectRett or
+        // true picks Rett. selectedRobot keeps the wrapper for the mode buttons, so SelectRett or
         // RolesChange must run before StoryBtn, WordBtn or ErgeBtn.
         if (param)                      //判断param，决定角色的选择部分
         {
-            temp = rett.transform.parent.gameObject;
+            selectedRobot = rett.transform.parent.gameObject;
         }
         else
         {
-            temp = julie.transform.parent.gameObject;
+            selectedRobot = julie.transform.parent.gameObject;
         }
 
 
-        CancelMove(temp, true);                 //取消左右查看功能
+        CancelMove(selectedRobot, true);                 //取消左右查看功能
 
-        temp.SetActive(true);
+        selectedRobot.SetActive(true);
 
 
         uiProxy.PanleControl(1);                    //UI部分的控制
@@ -113,13 +113,13 @@ public class ModelProxy: MonoBehaviour
     public void StoryBtn()
     {
 
-        CancelMove(temp, false);                               //恢复左右功能
+        CancelMove(selectedRobot, false);                               //恢复左右功能
         uiProxy.PanleControl(2);                                //UI恢复
         TestAudios.instance.StopMusic();                        //停止播放video自带音频
         TestAudios.instance.PlayOpeningShowAudios();            //播放开场音频
 
         //Sprites更换
-        if (temp == (rett.transform.parent.gameObject))
+        if (selectedRobot == (rett.transform.parent.gameObject))
         {
             uiProxy.ChangeSprites("rett");
         }
@@ -144,19 +144,19 @@ public class ModelProxy: MonoBehaviour
         AudiosManage_Z.instance.FindButton(substrate.transform);  //查找替换音频的按钮
 
         // Turning the wrapper off and on restarts its Animator and OnEnable handlers.
-        temp.SetActive(false);
-        temp.SetActive(true);
+        selectedRobot.SetActive(false);
+        selectedRobot.SetActive(true);
     }
 
     //文字代入按钮,改变模型的属性
     public void WordBtn()
     {
 
-        CancelMove(temp, false);                //恢复左右功能
+        CancelMove(selectedRobot, false);                //恢复左右功能
         uiProxy.PanleControl(4);                //UI恢复
         TestAudios.instance.StopMusic();        //停止播放video自带音频
 
-        if (temp == (rett.transform.parent.gameObject))
+        if (selectedRobot == (rett.transform.parent.gameObject))
         {
             uiProxy.ChangeSprites("rett");
         }
@@ -177,18 +177,18 @@ public class ModelProxy: MonoBehaviour
             wordModel.SetActive(true);
         }
         Restoration("Word");                   //模型位置的确定
-        temp.SetActive(false);
-        temp.SetActive(true);
+        selectedRobot.SetActive(false);
+        selectedRobot.SetActive(true);
     }
 
     //艾温模式按钮
     public void ErgeBtn()
     {
-        CancelMove(temp, false);                //恢复左右功能
+        CancelMove(selectedRobot, false);                //恢复左右功能
         uiProxy.PanleControl(5);                //UI恢复
         TestAudios.instance.StopMusic();        //停止播放video自带音频
 
-        if (temp == (rett.transform.parent.gameObject))
+        if (selectedRobot == (rett.transform.parent.gameObject))
         {
             uiProxy.ChangeSprites("rett");
         }
@@ -210,8 +210,8 @@ public class ModelProxy: MonoBehaviour
         // Audio restarts on every entry; GoBack("Erge") clears it with CleanText.
         ErgeModelControl.instance.PlayErgeAudio();      //播放音频
         Restoration("Erge");                   //模型位置的确定
-        temp.SetActive(false);
-        temp.SetActive(true);
+        selectedRobot.SetActive(false);
+        selectedRobot.SetActive(true);
 
     }
     #endregion
@@ -431,10 +431,11 @@ public class ModelProxy: MonoBehaviour
     //角色选择按钮
     public void RolesChange(string str)
     {
-        // Swaps wrappers and temp together so later mode buttons act on the newly shown robot.
+        // Swaps wrappers and selectedRobot together so later mode buttons act on the newly shown
+        // robot.
         if (rett.transform.parent.gameObject.activeSelf)
         {
-            temp = julie.transform.parent.gameObject;
+            selectedRobot = julie.transform.parent.gameObject;
             rett.transform.parent.gameObject.SetActive(false);
             julie.transform.parent.gameObject.SetActive(true);
             uiProxy.ChangeSprites("julie");             //更换ui界面的头像
@@ -443,7 +444,7 @@ public class ModelProxy: MonoBehaviour
         else
         {
 
-            temp = rett.transform.parent.gameObject;
+            selectedRobot = rett.transform.parent.gameObject;
             julie.transform.parent.gameObject.SetActive(false);
             rett.transform.parent.gameObject.SetActive(true);
             uiProxy.ChangeSprites("rett");

@@ -17,6 +17,6 @@ public class PlayStoryAlbum_Z : MonoBehaviour {
             // Read at click time, so whatever the label shows now is what gets played.
             content = text.text;
 
-            StoryAlbumLoadStory_Z.instance.gogogog(content);   
+            StoryAlbumLoadStory_Z.instance.PlayStory(content);   
     }
 }

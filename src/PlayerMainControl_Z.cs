@@ -199,7 +199,7 @@ public class PlayerMainControl_Z : MonoBehaviour {
 
     #region 专属功能
     //机器人位置属性恢复  参数：bool类型；是否隐藏模型
-    public void Restoration(bool temo)
+    public void Restoration(bool hideModel)
     {
         //恢复背景特效镜头前面
         substrateEffects.transform.position = effectsDipan.position;

@@ -102,11 +102,11 @@ public class ServerInterAction_Z : MonoBehaviour
         }
 	}
 
-    IEnumerator IGetPush(int temp)
+    IEnumerator IGetPush(int status)
     {
         print("推送");
 		///ios权限问题需要在info里面设置
-		WWW www=new WWW(portFront+"/api/getStoryPushListByParams?status="+temp);//status发布状态(0表示已发布，1表示未发布，2未发布到可发布状态中间过程)(不传表示查询所有状态的故事)
+		WWW www=new WWW(portFront+"/api/getStoryPushListByParams?status="+status);//status发布状态(0表示已发布，1表示未发布，2未发布到可发布状态中间过程)(不传表示查询所有状态的故事)
 		yield return  www;
         if (!string.IsNullOrEmpty(www.error))
         {

@@ -29,7 +29,7 @@ using DG.Tweening;
 		/// 检测故事文件中是否存本地资源，若不存在则下载至本地，存在直接播放
 		/// </summary>
 		/// <param name="content"></param>
-		public void gogogog(string content)
+		public void PlayStory(string content)
 		{
 			textParam = content;
 			file = new FileInfo(Application.persistentDataPath + "/MSAudios/" + StoryAlbumManage_Z.instance.nameFileName[content] + ".mp3");

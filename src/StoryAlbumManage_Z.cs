@@ -61,7 +61,7 @@ public class StoryAlbumManage_Z : MonoBehaviour {
     /// The on-screen story rows, in display order. Every edit, select and delete action walks this
     /// list, so a row must be added here when it is created and removed when it is destroyed.
     /// </summary>
-    List<GameObject> go = new List<GameObject>();
+    List<GameObject> storyRows = new List<GameObject>();
     void Awake()
     {
         instance = this;
@@ -93,7 +93,7 @@ public class StoryAlbumManage_Z : MonoBehaviour {
     {
         // Only child 0 of each row is shown or hidden. The row object itself stays active, so it
         // keeps its place in the layout.
-        foreach (GameObject item in go)
+        foreach (GameObject item in storyRows)
         {
             //判断故事项的位置是否在视野范围内
             if (IsContainPos(item.transform.position))
@@ -137,7 +137,7 @@ public class StoryAlbumManage_Z : MonoBehaviour {
             textEdit.text = "取消编辑";
             isEdit = false;
             deleteBtn.gameObject.SetActive(true);
-            foreach (var item in go)
+            foreach (var item in storyRows)
             {
                 item.transform.Find("OneStory/Toggle").gameObject.SetActive(true);
             }
@@ -159,7 +159,7 @@ public class StoryAlbumManage_Z : MonoBehaviour {
         // survives into the next edit session.
         isSelectAll = true;
         textSelect.text = "全选";
-        foreach (var item in go)
+        foreach (var item in storyRows)
         {
             item.transform.Find("OneStory/Toggle").GetComponent<Toggle>().isOn = false;
             item.transform.Find("OneStory/Toggle").gameObject.SetActive(false);
@@ -176,7 +176,7 @@ public class StoryAlbumManage_Z : MonoBehaviour {
         {
             textSelect.text = "取消全选";
             isSelectAll = false;
-            foreach (var item in go)
+            foreach (var item in storyRows)
             {
                 item.transform.Find("OneStory/Toggle").GetComponent<Toggle>().isOn = true;
             }
@@ -193,7 +193,7 @@ public class StoryAlbumManage_Z : MonoBehaviour {
     {
         isSelectAll = true;
         textSelect.text = "全选";
-        foreach (var item in go)
+        foreach (var item in storyRows)
         {
             item.transform.Find("OneStory/Toggle").GetComponent<Toggle>().isOn = false;
         }
@@ -220,28 +220,28 @@ public class StoryAlbumManage_Z : MonoBehaviour {
         // stIds starts as null, so after the loop a null value means no row was ticked. In that
         // case no request is sent.
         stIds = null;
-        for (int i = 0; i < go.Count; i++)
+        for (int i = 0; i < storyRows.Count; i++)
         {
-            if (go[i].transform.Find("OneStory/Toggle").GetComponent<Toggle>().isOn)
+            if (storyRows[i].transform.Find("OneStory/Toggle").GetComponent<Toggle>().isOn)
             {
                 // Destroy takes effect at the end of the frame, so the row's Text can still be
                 // read below for the lookups.
-                Destroy(go[i]);
+                Destroy(storyRows[i]);
                 // Only the local audio at persistentDataPath/MSAudios/<fileName>.mp3 is removed.
                 // The name-keyed dictionaries keep the entry until the list is fetched again.
-                file = new FileInfo(Application.persistentDataPath + "/MSAudios/" + nameFileName[go[i].GetComponentInChildren<Text>(true).text] + ".mp3");
+                file = new FileInfo(Application.persistentDataPath + "/MSAudios/" + nameFileName[storyRows[i].GetComponentInChildren<Text>(true).text] + ".mp3");
                 if (file.Exists)
                 {
                     file.Delete();
                     file = null;
                 }
                 // Builds a comma-separated id list with a trailing comma, for example "3,7,".
-                stIds += nameID[go[i].GetComponentInChildren<Text>(true).text] + ",";
+                stIds += nameID[storyRows[i].GetComponentInChildren<Text>(true).text] + ",";
                 contentHeight -= perContentHeight;
                 storySV.FindChild("Viewport/Content").GetComponent<RectTransform>().sizeDelta = new Vector2(0, contentHeight);
                 // Removing shifts later rows down one index, and i-- makes the loop visit the row
                 // that moved into slot i.
-                go.Remove(go[i]);
+                storyRows.Remove(storyRows[i]);
                 i--;
             }
         }
@@ -272,9 +272,9 @@ public class StoryAlbumManage_Z : MonoBehaviour {
         storySV.transform.FindChild("Viewport/Content").GetComponent<RectTransform>().sizeDelta = new Vector2(0, contentHeight);
         // The row is parented with worldPositionStays false, so it takes the Content's layout
         // space.
-        GameObject temp = Instantiate(oneStory,storySV.FindChild("Viewport/Content"), false);
-        temp.transform.GetComponentInChildren<Text>(true).text = str;
-        go.Add(temp);
+        GameObject row = Instantiate(oneStory,storySV.FindChild("Viewport/Content"), false);
+        row.transform.GetComponentInChildren<Text>(true).text = str;
+        storyRows.Add(row);
     }
 
 
