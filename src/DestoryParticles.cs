@@ -14,8 +14,7 @@ public class DestoryParticles : MonoBehaviour
         // reparented. The anchor must be active, because GameObject.Find skips inactive objects.
         if (transform.name == "GameObject1(Clone)")
         {
-            GameObject aa = GameObject.Find("ManaRegenerationEffect1");
-            transform.parent = aa.transform;
+            transform.parent = GameObject.Find("ManaRegenerationEffect1").transform;
             transform.localPosition = Vector3.zero;
             transform.localEulerAngles = Vector3.zero;
         }
