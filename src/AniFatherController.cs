@@ -12,7 +12,7 @@ public class AniFatherController : MonoBehaviour
     /// Static: this holds the AudioSource of whichever animal was shown last, so every event
     /// plays through that one source.
     /// </summary>
-    private static AudioSource dogMiusc;
+    private static AudioSource animalAudio;
     public List<AudioClip> dogaudioclips;
     /// <summary>
     /// The shared clip table indexed by each event method. Each Start appends its inspector list
@@ -22,7 +22,7 @@ public class AniFatherController : MonoBehaviour
     public static List<AudioClip> dogaudioclip = new List<AudioClip>();
     void OnEnable()
     {
-        dogMiusc = transform.GetComponent<AudioSource>();
+        animalAudio = transform.GetComponent<AudioSource>();
     }
     void Start()
     {
@@ -40,137 +40,137 @@ public class AniFatherController : MonoBehaviour
     {
         // Index 0. Each event uses a fixed index, so the table needs at least as many clips as the
         // highest index used (78, so 79 entries), or that event throws.
-        dogMiusc.clip = dogaudioclip[0];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[0];
+        animalAudio.Play();
     }
     /// <summary> 洗一洗音乐 </summary>
     public void Bevent()
     {
-        dogMiusc.clip = dogaudioclip[1];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[1];
+        animalAudio.Play();
     }
     public void Cevent()
     {
-        dogMiusc.clip = dogaudioclip[2];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[2];
+        animalAudio.Play();
     }
     public void Devent()
     {
-        dogMiusc.clip = dogaudioclip[3];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[3];
+        animalAudio.Play();
     }
     /// <summary> 鹅 </summary>
     public void Eevent()
     {
-        dogMiusc.clip = dogaudioclip[4];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[4];
+        animalAudio.Play();
     }
     /// <summary> 野鸡 </summary>
     public void Fevent()
     {
-        dogMiusc.clip = dogaudioclip[5];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[5];
+        animalAudio.Play();
     }
     public void Gevent()
     {
-        dogMiusc.clip = dogaudioclip[6];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[6];
+        animalAudio.Play();
     }
     public void Hevent()
     {
-        dogMiusc.clip = dogaudioclip[7];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[7];
+        animalAudio.Play();
     }
     public void Ievent()
     {
-        dogMiusc.clip = dogaudioclip[8];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[8];
+        animalAudio.Play();
     }
     /// <summary> 飞 </summary>
     public void Kevent()
     {
-        dogMiusc.clip = dogaudioclip[9];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[9];
+        animalAudio.Play();
     }
     public void Levent()
     {
-        dogMiusc.clip = dogaudioclip[10];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[10];
+        animalAudio.Play();
     }
     public void Mevent()
     {
-        dogMiusc.clip = dogaudioclip[11];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[11];
+        animalAudio.Play();
     }
     public void Nevent()
     {
-        dogMiusc.clip = dogaudioclip[12];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[12];
+        animalAudio.Play();
     }
     /// <summary> 嘤 </summary>
     public void Oevent()
     {
-        dogMiusc.clip = dogaudioclip[13];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[13];
+        animalAudio.Play();
     }
     public void Pevent()
     {
-        dogMiusc.clip = dogaudioclip[14];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[14];
+        animalAudio.Play();
     }
     public void Qevent()
     {
-        dogMiusc.clip = dogaudioclip[15];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[15];
+        animalAudio.Play();
     }
     public void Revent()
     {
-        dogMiusc.clip = dogaudioclip[16];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[16];
+        animalAudio.Play();
     }
     public void Sevent()
     {
-        dogMiusc.clip = dogaudioclip[17];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[17];
+        animalAudio.Play();
     }
     /// <summary> 鸨 </summary>
     public void Tevent()
     {
-        dogMiusc.clip = dogaudioclip[18];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[18];
+        animalAudio.Play();
     }
     public void Uevent()
     {
-        dogMiusc.clip = dogaudioclip[19];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[19];
+        animalAudio.Play();
     }
     public void Wevent()
     {
-        dogMiusc.clip = dogaudioclip[20];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[20];
+        animalAudio.Play();
     }
     public void Xevent()
     {
-        dogMiusc.clip = dogaudioclip[21];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[21];
+        animalAudio.Play();
     }
     public void Yevent()
     {
-        dogMiusc.clip = dogaudioclip[22];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[22];
+        animalAudio.Play();
     }
     public void Elephantevent()
     {
-        dogMiusc.clip = dogaudioclip[23];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[23];
+        animalAudio.Play();
     }
     /// <summary> 大象 </summary>
     public void DaXiangevent()
     {
         // Pinyin-named events, like this one, also count plays. English-named ones such as
         // Elephantevent only play their clip.
-        dogMiusc.clip = dogaudioclip[24];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[24];
+        animalAudio.Play();
         // Counting happens only when WordModelControl is not looping the animation.
         if (!WordModelControl.instance.isAniLoop)
         {
@@ -188,14 +188,14 @@ public class AniFatherController : MonoBehaviour
     /// <summary> 青蛙 </summary>
     public void Frogevent()
     {
-        dogMiusc.clip = dogaudioclip[25];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[25];
+        animalAudio.Play();
     }
     /// <summary> 青蛙 </summary>
     public void Qingwaevent()
     {
-        dogMiusc.clip = dogaudioclip[26];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[26];
+        animalAudio.Play();
         if (!WordModelControl.instance.isAniLoop)
         {
             AniTimes++;
@@ -209,14 +209,14 @@ public class AniFatherController : MonoBehaviour
     /// <summary> 长颈鹿 </summary>
     public void Giraffeevent()
     {
-        dogMiusc.clip = dogaudioclip[27];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[27];
+        animalAudio.Play();
     }
     /// <summary> 长颈鹿 </summary>
     public void ChangJLevent()
     {
-        dogMiusc.clip = dogaudioclip[28];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[28];
+        animalAudio.Play();
         if (!WordModelControl.instance.isAniLoop)
         {
             AniTimes++;
@@ -230,14 +230,14 @@ public class AniFatherController : MonoBehaviour
     /// <summary> 河马 </summary>
     public void Hippoevent()
     {
-        dogMiusc.clip = dogaudioclip[29];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[29];
+        animalAudio.Play();
     }
     /// <summary> 河马 </summary>
     public void Hemaevent()
     {
-        dogMiusc.clip = dogaudioclip[30];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[30];
+        animalAudio.Play();
         if (!WordModelControl.instance.isAniLoop)
         {
             AniTimes++;
@@ -252,15 +252,15 @@ public class AniFatherController : MonoBehaviour
     /// <summary> 蜜蜂 </summary>
     public void Honeybeeevent()
     {
-        dogMiusc.clip = dogaudioclip[31];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[31];
+        animalAudio.Play();
     }
 
     /// <summary> 蜜蜂 </summary>
     public void Mifengevent()
     {
-        dogMiusc.clip = dogaudioclip[32];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[32];
+        animalAudio.Play();
         if (!WordModelControl.instance.isAniLoop)
         {
             AniTimes++;
@@ -274,14 +274,14 @@ public class AniFatherController : MonoBehaviour
     /// <summary> 瓢虫 </summary>
     public void Ladybugevent()
     {
-        dogMiusc.clip = dogaudioclip[33];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[33];
+        animalAudio.Play();
     }
     /// <summary> 瓢虫 </summary>
     public void PiaoChongevent()
     {
-        dogMiusc.clip = dogaudioclip[34];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[34];
+        animalAudio.Play();
         if (!WordModelControl.instance.isAniLoop)
         {
             AniTimes++;
@@ -295,14 +295,14 @@ public class AniFatherController : MonoBehaviour
     /// <summary> 豹 </summary>
     public void Leopardevent()
     {
-        dogMiusc.clip = dogaudioclip[35];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[35];
+        animalAudio.Play();
     }
     /// <summary> 豹子 </summary>
     public void Baozievent()
     {
-        dogMiusc.clip = dogaudioclip[36];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[36];
+        animalAudio.Play();
         if (!WordModelControl.instance.isAniLoop)
         {
             AniTimes++;
@@ -316,14 +316,14 @@ public class AniFatherController : MonoBehaviour
     /// <summary> 狮子 </summary>
     public void Lionevent()
     {
-        dogMiusc.clip = dogaudioclip[37];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[37];
+        animalAudio.Play();
     }
     /// <summary> 狮子 </summary>
     public void Shizievent()
     {
-        dogMiusc.clip = dogaudioclip[38];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[38];
+        animalAudio.Play();
         if (!WordModelControl.instance.isAniLoop)
         {
             AniTimes++;
@@ -337,14 +337,14 @@ public class AniFatherController : MonoBehaviour
     /// <summary> 龙虾 </summary>
     public void Lobsterevent()
     {
-        dogMiusc.clip = dogaudioclip[39];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[39];
+        animalAudio.Play();
     }
     /// <summary> 龙虾 </summary>
     public void Longxiaevent()
     {
-        dogMiusc.clip = dogaudioclip[40];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[40];
+        animalAudio.Play();
         if (!WordModelControl.instance.isAniLoop)
         {
             AniTimes++;
@@ -358,14 +358,14 @@ public class AniFatherController : MonoBehaviour
     /// <summary> 螳螂 </summary>
     public void Mantisevent()
     {
-        dogMiusc.clip = dogaudioclip[41];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[41];
+        animalAudio.Play();
     }
     /// <summary> 螳螂 </summary>
     public void Tanglangevent()
     {
-        dogMiusc.clip = dogaudioclip[42];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[42];
+        animalAudio.Play();
         if (!WordModelControl.instance.isAniLoop)
         {
             AniTimes++;
@@ -379,14 +379,14 @@ public class AniFatherController : MonoBehaviour
     /// <summary> 猴子 </summary>
     public void Monkeyevent()
     {
-        dogMiusc.clip = dogaudioclip[43];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[43];
+        animalAudio.Play();
     }
     /// <summary> 猴子 </summary>
     public void Houzievent()
     {
-        dogMiusc.clip = dogaudioclip[44];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[44];
+        animalAudio.Play();
         if (!WordModelControl.instance.isAniLoop)
         {
             AniTimes++;
@@ -400,14 +400,14 @@ public class AniFatherController : MonoBehaviour
     /// <summary> 蚊子 </summary>
     public void Mosquitoevent()
     {
-        dogMiusc.clip = dogaudioclip[45];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[45];
+        animalAudio.Play();
     }
     /// <summary> 蚊子 </summary>
     public void Wenzievent()
     {
-        dogMiusc.clip = dogaudioclip[46];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[46];
+        animalAudio.Play();
         if (!WordModelControl.instance.isAniLoop)
         {
             AniTimes++;
@@ -421,14 +421,14 @@ public class AniFatherController : MonoBehaviour
     /// <summary> 鼠 </summary>
     public void Mouseevent()
     {
-        dogMiusc.clip = dogaudioclip[47];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[47];
+        animalAudio.Play();
     }
     /// <summary> 老鼠 </summary>
     public void Laoshuevent()
     {
-        dogMiusc.clip = dogaudioclip[48];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[48];
+        animalAudio.Play();
         if (!WordModelControl.instance.isAniLoop)
         {
             AniTimes++;
@@ -442,14 +442,14 @@ public class AniFatherController : MonoBehaviour
     /// <summary> 鸵鸟 </summary>
     public void Ostrichevent()
     {
-        dogMiusc.clip = dogaudioclip[49];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[49];
+        animalAudio.Play();
     }
     /// <summary>鸵鸟 </summary>
     public void Tuoniaoevent()
     {
-        dogMiusc.clip = dogaudioclip[50];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[50];
+        animalAudio.Play();
         if (!WordModelControl.instance.isAniLoop)
         {
             AniTimes++;
@@ -463,14 +463,14 @@ public class AniFatherController : MonoBehaviour
     /// <summary> 孔雀 </summary>
     public void Peacockevent()
     {
-        dogMiusc.clip = dogaudioclip[51];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[51];
+        animalAudio.Play();
     }
     /// <summary> 孔雀 </summary>
     public void Kongqueevent()
     {
-        dogMiusc.clip = dogaudioclip[52];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[52];
+        animalAudio.Play();
         if (!WordModelControl.instance.isAniLoop)
         {
             AniTimes++;
@@ -484,14 +484,14 @@ public class AniFatherController : MonoBehaviour
     /// <summary> 北极熊 </summary>
     public void PolarBearevent()
     {
-        dogMiusc.clip = dogaudioclip[53];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[53];
+        animalAudio.Play();
     }
     /// <summary> 北极熊 </summary>
     public void Beijixevent()
     {
-        dogMiusc.clip = dogaudioclip[54];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[54];
+        animalAudio.Play();
         if (!WordModelControl.instance.isAniLoop)
         {
             AniTimes++;
@@ -505,14 +505,14 @@ public class AniFatherController : MonoBehaviour
     /// <summary> 兔 </summary>
     public void Rabbitevent()
     {
-        dogMiusc.clip = dogaudioclip[55];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[55];
+        animalAudio.Play();
     }
     /// <summary> 兔子 </summary>
     public void Tuzievent()
     {
-        dogMiusc.clip = dogaudioclip[56];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[56];
+        animalAudio.Play();
         if (!WordModelControl.instance.isAniLoop)
         {
             AniTimes++;
@@ -526,14 +526,14 @@ public class AniFatherController : MonoBehaviour
     /// <summary> 蜗牛 </summary>
     public void Snailevent()
     {
-        dogMiusc.clip = dogaudioclip[57];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[57];
+        animalAudio.Play();
     }
     /// <summary> 蜗牛 </summary>
     public void Woniuevent()
     {
-        dogMiusc.clip = dogaudioclip[58];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[58];
+        animalAudio.Play();
         if (!WordModelControl.instance.isAniLoop)
         {
             AniTimes++;
@@ -547,14 +547,14 @@ public class AniFatherController : MonoBehaviour
     /// <summary> 乌龟 </summary>
     public void Tortoiseevent()
     {
-        dogMiusc.clip = dogaudioclip[59];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[59];
+        animalAudio.Play();
     }
     /// <summary> 乌龟 </summary>
     public void Wuguievent()
     {
-        dogMiusc.clip = dogaudioclip[60];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[60];
+        animalAudio.Play();
         if (!WordModelControl.instance.isAniLoop)
         {
             AniTimes++;
@@ -568,14 +568,14 @@ public class AniFatherController : MonoBehaviour
     /// <summary> 鲸鱼 </summary>
     public void Whaleevent()
     {
-        dogMiusc.clip = dogaudioclip[61];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[61];
+        animalAudio.Play();
     }
     /// <summary> 鲸鱼 </summary>
     public void Jingyuevent()
     {
-        dogMiusc.clip = dogaudioclip[62];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[62];
+        animalAudio.Play();
         if (!WordModelControl.instance.isAniLoop)
         {
             AniTimes++;
@@ -589,14 +589,14 @@ public class AniFatherController : MonoBehaviour
     /// <summary> 狼 </summary>
     public void Wolfevent()
     {
-        dogMiusc.clip = dogaudioclip[63];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[63];
+        animalAudio.Play();
     }
     /// <summary> 狼 </summary>
     public void Langevent()
     {
-        dogMiusc.clip = dogaudioclip[64];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[64];
+        animalAudio.Play();
         if (!WordModelControl.instance.isAniLoop)
         {
             AniTimes++;
@@ -610,14 +610,14 @@ public class AniFatherController : MonoBehaviour
     /// <summary> 蝴蝶 </summary>
     public void Butterflyevent()
     {
-        dogMiusc.clip = dogaudioclip[65];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[65];
+        animalAudio.Play();
     }
     /// <summary> 蝴蝶 </summary>
     public void HuDieevent()
     {
-        dogMiusc.clip = dogaudioclip[66];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[66];
+        animalAudio.Play();
         if (!WordModelControl.instance.isAniLoop)
         {
             AniTimes++;
@@ -631,14 +631,14 @@ public class AniFatherController : MonoBehaviour
     /// <summary> 鸡 </summary>
     public void Chickenevent()
     {
-        dogMiusc.clip = dogaudioclip[67];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[67];
+        animalAudio.Play();
     }
     /// <summary> 鸡 </summary>
     public void Jievent()
     {
-        dogMiusc.clip = dogaudioclip[68];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[68];
+        animalAudio.Play();
         if (!WordModelControl.instance.isAniLoop)
         {
             AniTimes++;
@@ -652,14 +652,14 @@ public class AniFatherController : MonoBehaviour
     /// <summary> 恐龙 </summary>
     public void Dinosaurevent()
     {
-        dogMiusc.clip = dogaudioclip[69];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[69];
+        animalAudio.Play();
     }
     /// <summary> 恐龙 </summary>
     public void KLevent()
     {
-        dogMiusc.clip = dogaudioclip[70];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[70];
+        animalAudio.Play();
         if (!WordModelControl.instance.isAniLoop)
         {
             AniTimes++;
@@ -673,14 +673,14 @@ public class AniFatherController : MonoBehaviour
     /// <summary> 牛 </summary>
     public void Cowevent()
     {
-        dogMiusc.clip = dogaudioclip[71];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[71];
+        animalAudio.Play();
     }
     /// <summary> 牛 </summary>
     public void Niuevent()
     {
-        dogMiusc.clip = dogaudioclip[72];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[72];
+        animalAudio.Play();
         if (!WordModelControl.instance.isAniLoop)
         {
             AniTimes++;
@@ -694,14 +694,14 @@ public class AniFatherController : MonoBehaviour
     /// <summary> 蜻蜓 </summary>
     public void Dragonflyevent()
     {
-        dogMiusc.clip = dogaudioclip[73];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[73];
+        animalAudio.Play();
     }
     /// <summary>蜻蜓 </summary>
     public void Qingtingevent()
     {
-        dogMiusc.clip = dogaudioclip[74];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[74];
+        animalAudio.Play();
         if (!WordModelControl.instance.isAniLoop)
         {
             AniTimes++;
@@ -715,14 +715,14 @@ public class AniFatherController : MonoBehaviour
     /// <summary> 乌鸦 </summary>
     public void Crowevent()
     {
-        dogMiusc.clip = dogaudioclip[75];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[75];
+        animalAudio.Play();
     }
     /// <summary> 乌鸦 </summary>
     public void Wuyaevent()
     {
-        dogMiusc.clip = dogaudioclip[76];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[76];
+        animalAudio.Play();
         if (!WordModelControl.instance.isAniLoop)
         {
             AniTimes++;
@@ -736,14 +736,14 @@ public class AniFatherController : MonoBehaviour
     /// <summary> 羊驼 </summary>
     public void Alpacaevent()
     {
-        dogMiusc.clip = dogaudioclip[77];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[77];
+        animalAudio.Play();
     }
     /// <summary> 羊驼 </summary>
     public void YangTuoevent()
     {
-        dogMiusc.clip = dogaudioclip[78];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[78];
+        animalAudio.Play();
         if (!WordModelControl.instance.isAniLoop)
         {
             AniTimes++;

@@ -7,7 +7,7 @@ using System;
 /// </summary>
 public class DogController : MonoBehaviour
 {
-    private AudioSource dogMiusc;
+    private AudioSource animalAudio;
     public AudioClip[] dogaudioclip;
     /// <summary>
     /// Declared but never raised in this class.
@@ -16,36 +16,36 @@ public class DogController : MonoBehaviour
 
     void Start()
     {
-        dogMiusc = transform.GetComponent<AudioSource>();
+        animalAudio = transform.GetComponent<AudioSource>();
     }
     #region 狗动画音乐
     /// <summary> 玩耍 </summary>
     public void Devent()
     {
-        this.dogMiusc.clip = dogaudioclip[0];
-        dogMiusc.Play();
+        this.animalAudio.clip = dogaudioclip[0];
+        animalAudio.Play();
     }
     public void Oevent()
     {
-        this.dogMiusc.clip = dogaudioclip[1];
-        dogMiusc.Play();
+        this.animalAudio.clip = dogaudioclip[1];
+        animalAudio.Play();
     }
     /// <summary> 骨头 </summary>
     public void Gevent()
     {
-        this.dogMiusc.clip = dogaudioclip[2];
-        dogMiusc.Play();
+        this.animalAudio.clip = dogaudioclip[2];
+        animalAudio.Play();
     }
     public void Dogevent()
     {
-        this.dogMiusc.clip = dogaudioclip[3];
-        dogMiusc.Play();
+        this.animalAudio.clip = dogaudioclip[3];
+        animalAudio.Play();
     }
     /// <summary> 叫 </summary>
     public void Gouevent()
     {
-        this.dogMiusc.clip = dogaudioclip[4];
-        dogMiusc.Play();
+        this.animalAudio.clip = dogaudioclip[4];
+        animalAudio.Play();
         // Counts barks while not looping. After three, the model changes two seconds later. The
         // counter is per instance and starts again at 0 on each new component.
         if (!WordModelControl.instance.isAniLoop)

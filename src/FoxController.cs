@@ -2,13 +2,13 @@ using UnityEngine;
 
 public class FoxController : MonoBehaviour {
 
-    AudioSource dogMiusc;
+    AudioSource animalAudio;
     public AudioClip[] dogaudioclip;
     int AniTimes;//记录动画上演的次数
 
 
     void Start() {
-        dogMiusc = transform.GetComponent<AudioSource>();
+        animalAudio = transform.GetComponent<AudioSource>();
     }
 
     // Update is called once per frame
@@ -23,28 +23,28 @@ public class FoxController : MonoBehaviour {
 
 
     public void Fevent() {
-        dogMiusc.clip = dogaudioclip[0];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[0];
+        animalAudio.Play();
     }
     public void Oevent() {
-        dogMiusc.clip = dogaudioclip[1];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[1];
+        animalAudio.Play();
     }
     public void Xevent() {
-        dogMiusc.clip = dogaudioclip[2];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[2];
+        animalAudio.Play();
     }
     public void Foxevent() {
-        dogMiusc.clip = dogaudioclip[3];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[3];
+        animalAudio.Play();
     }
     /// <summary>
     /// Plays clip 4. With auto-advance on, every third play moves to the next model one second
     /// later and the count restarts at zero.
     /// </summary>
     public void Hulievent() {
-        dogMiusc.clip = dogaudioclip[4];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[4];
+        animalAudio.Play();
         if (!WordModelControl.instance.isAniLoop) {//判斷動畫是否一直播放
             print(AniTimes);
             AniTimes++;

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class pandaController : MonoBehaviour {
 
-    AudioSource dogMiusc;
+    AudioSource animalAudio;
     public AudioClip[] dogaudioclip;
     int AniTimes;//记录动画上演的次数
     bool isFirstClick;//是否进行第一次点击
@@ -12,12 +12,12 @@ public class pandaController : MonoBehaviour {
     /// </summary>
     void Start() {
         transform.GetComponent<Animator>().speed = 0f;
-        dogMiusc = transform.GetComponent<AudioSource>();
+        animalAudio = transform.GetComponent<AudioSource>();
         Invoke("HintAudio", 2f);
     }
     void HintAudio() {
-        dogMiusc.clip = dogaudioclip[6];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[6];
+        animalAudio.Play();
     }
     /// <summary>
     /// This refreezes the animation and clears the flag, so the next click starts it again.
@@ -43,20 +43,20 @@ public class pandaController : MonoBehaviour {
         transform.GetComponent<Animator>().speed = 1f;
     }
     public void Pevent() {
-        dogMiusc.clip = dogaudioclip[0];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[0];
+        animalAudio.Play();
     }
     public void Aevent() {
-        dogMiusc.clip = dogaudioclip[1];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[1];
+        animalAudio.Play();
     }
     public void Nevent() {
-        dogMiusc.clip = dogaudioclip[2];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[2];
+        animalAudio.Play();
     }
     public void Devent() {
-        dogMiusc.clip = dogaudioclip[3];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[3];
+        animalAudio.Play();
     }
     /// <summary>
     /// Clip 4 plays half a second after this event instead of right away.
@@ -65,8 +65,8 @@ public class pandaController : MonoBehaviour {
         Invoke("pandaplay", 0.5f);
     }
     void pandaplay() {
-        dogMiusc.clip = dogaudioclip[4];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[4];
+        animalAudio.Play();
     }
     public void Xiongmevent() {
         Invoke("xiongmplay", 1f);
@@ -75,8 +75,8 @@ public class pandaController : MonoBehaviour {
     /// Plays clip 5 one second after Xiongmevent. The advance counter works as in FoxController.
     /// </summary>
     void xiongmplay() {
-        dogMiusc.clip = dogaudioclip[5];
-        dogMiusc.Play();
+        animalAudio.clip = dogaudioclip[5];
+        animalAudio.Play();
         if (!WordModelControl.instance.isAniLoop) {//判斷動畫是否一直播放
             print(AniTimes);
             AniTimes++;
